@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PerspectiveResizer : MonoBehaviour {
+	
+	public void resize(Collider2D enemy){
+	}
+}
