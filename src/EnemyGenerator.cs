@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using EZObjectPools;
-using MiniJSON;
 
 /// <summary>
 /// Spawns pooled enemies with a matching health bar and draw-order entry; enemyPools indices are

@@ -3,7 +3,6 @@ using GooglePlayGames.BasicApi;
 using System;
 using UnityEngine.Purchasing;
 using UnityEngine.Purchasing.Security;
-using UnityEngine.SceneManagement;
 using UnityEngine;
 
 public class IapManager : MonoBehaviour, IStoreListener {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using UnionAssets.FLE;
 
 /// <summary>
 /// Lobby preview of enemies for the selected stage, using the same bands as EnemyGenerator.

@@ -1,8 +1,6 @@
 using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
 
-using MiniJSON;
-using UnionAssets.FLE;
 
 /// <summary>
 /// Spell detail dialog; updateUI and buyMagic have no body, so only cancel acts.

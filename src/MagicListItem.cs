@@ -1,8 +1,6 @@
 using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
 
-using MiniJSON;
-using UnionAssets.FLE;
 
 /// <summary>
 /// One shop row: shows lock or upgrade controls and stats for magicInfos[indexOfMagic], stored

@@ -1,5 +1,4 @@
 using CharacterDataNamespace;
-using PrefManagerNamespace;
 using UnityEngine;
 
 // Collecting Results, Save to Pref When you Finished.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
-using Prime31;
 
 public class PackageStoreItem : MonoBehaviour {
 

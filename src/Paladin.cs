@@ -165,7 +165,7 @@ public class Paladin : Enemy {
             this.sprite.color = poisoned;
             // A second poison while one coroutine runs only recolours the sprite.
             if (isPoisonCoroutineStart == false) {
-                StartCoroutine(poisoning(poisoningTime, damage));
+                StartCoroutine(poisoning(poisoningTime, damage, POISON_MAGIC));
             }
         }
     }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using CharacterDataNamespace;
-using PrefManagerNamespace;
 
 public class ScrollViewManager : MonoBehaviour {
 

@@ -3,7 +3,6 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using CharacterDataNamespace;
-using PrefManagerNamespace;
 
 public class lobbyEventHandler : MonoBehaviour
 {

@@ -1,0 +1,6 @@
+public enum AnimState
+{
+	NONE,
+	SQUASH,
+	STRETCH
+}

@@ -1,0 +1,6 @@
+public enum BuffType
+{
+	DAMAGE_UP,
+	MOVE_UP,
+	DAMAGE_MOVE_UP
+}

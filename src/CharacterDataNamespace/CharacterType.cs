@@ -1,0 +1,9 @@
+namespace CharacterDataNamespace
+{
+	public enum CharacterType
+	{
+		NORMAL,
+		UNIQUE,
+		LEGEND
+	}
+}

@@ -1,0 +1,6 @@
+public enum CollisionEvent
+{
+	ENTER,
+	STAY,
+	EXIT
+}

@@ -1,0 +1,7 @@
+public enum EnemyType
+{
+	PRIMARY,
+	SPEED,
+	TANKER,
+	BOSS
+}

@@ -1,0 +1,7 @@
+public enum LifeCycleEvent
+{
+	ENABLE,
+	DISABLE,
+	SOFT_CLOSE,
+	BROUGHT_UP
+}

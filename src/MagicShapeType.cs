@@ -1,0 +1,9 @@
+public enum MagicShapeType
+{
+	ARROW,
+	HOLD_AND_SHOT,
+	MULTI_SHAPE,
+	MULTI_TARGET,
+	SINGE_SHAPE,
+	SINGLE_TARGET
+}

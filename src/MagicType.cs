@@ -1,0 +1,11 @@
+public enum MagicType
+{
+	DARK,
+	FIRE,
+	ICE,
+	LIGHTNING,
+	POISON,
+	WATER,
+	EARTH,
+	WIND
+}

@@ -1,0 +1,5 @@
+public enum PosType
+{
+	World,
+	Local
+}

@@ -1,0 +1,9 @@
+public enum State
+{
+	NORMAL,
+	ATTACK,
+	STUN,
+	SLOW,
+	FAST,
+	DEAD
+}
