@@ -8,10 +8,10 @@ namespace Host
 		public static void Register()
 		{
 			EngineHost.RegisterScene("start", 0, StartScene.Build);
-			EngineHost.RegisterScene("lobby", 1, () => { });
-			EngineHost.RegisterScene("InGame", 2, () => { });
-			EngineHost.RegisterScene("SelectMultiItem", 3, () => { });
-			EngineHost.RegisterScene("changeCharacter", 4, () => { });
+			EngineHost.RegisterScene("lobby", 1, LobbyScene.Build);
+			EngineHost.RegisterScene("InGame", 2, InGameScene.Build);
+			EngineHost.RegisterScene("SelectMultiItem", 3, MagicScene.Build);
+			EngineHost.RegisterScene("changeCharacter", 4, CharacterScene.Build);
 		}
 	}
 }
