@@ -94,6 +94,9 @@ namespace Host
 				UISprite sprite = go.GetComponent<UISprite>();
 				if (sprite != null && sprite.enabled)
 					Say("  " + PathOf(go.transform) + ": [" + sprite.spriteName + "]" + Colour(sprite.color));
+				UnityEngine.UI.RawImage raw = go.GetComponent<UnityEngine.UI.RawImage>();
+				if (raw != null && raw.enabled)
+					Say("  " + PathOf(go.transform) + ": <" + (raw.texture == null ? "" : raw.texture.width + "x" + raw.texture.height) + ">" + Colour(raw.color));
 			}
 		}
 
