@@ -135,9 +135,10 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public AudioClip lastPlayed { get; private set; }
         public int playCount { get; private set; }
-        public void Play() { isPlaying = true; lastPlayed = clip; playCount++; }
+        public void Play() { isPlaying = true; lastPlayed = clip; playCount++; Heard(clip); }
         public void Stop() { isPlaying = false; }
         public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { lastPlayed = clip; playCount++; }
+        public void PlayOneShot(AudioClip clip, float volumeScale) { lastPlayed = clip; playCount++; Heard(clip); }
+        void Heard(AudioClip c) { EngineHost.Print("Sound: " + (c == null ? "none" : c.name) + (mute ? " (muted)" : "")); }
     }
 }
