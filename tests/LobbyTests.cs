@@ -156,7 +156,7 @@ namespace Tests
 		{
 			Game g = new Game().Run("wait 1", "tap RateOrFacebook", "tap FacebookButton", "tap ShareButton", "key escape");
 			string o = g.Out.ToString();
-			Assert.Contains("OpenURL market://details?id=com.example.nameHere\nOpenURL https://www.facebook.com/examplestudio\nUniShare: take screenshot and share", o.Replace("\r", ""));
+			Assert.Contains("OpenURL market://details?id=com.example.nameHere\nOpenURL https://www.facebook.com/examplestudio\nSound: screenShot\nUniShare: take screenshot and share", o.Replace("\r", ""));
 			Assert.NotNull(Shell.Find("QuitDialog", true));
 			g.Run("tap QuitCancel");
 			Assert.Null(Shell.Find("QuitDialog", true));
