@@ -166,6 +166,7 @@ namespace Host
 				{ "passiveDes", "[CRYSTAL] + [PRIMARY ATTACK] + [SWORD MASTER] + [SOUL GATHER] LEVEL UP", "[크리스탈] + [기본 공격] + [소드 마스터] + [소울 수집] 레벨 업" },
 				{ "Complete soul purchase..", "Complete soul purchase..", "소울 구매 완료.." },
 				{ "Complete purchase..", "Complete purchase..", "구매 완료.." },
+				{ "Purchase failed..", "Purchase failed..", "구매 실패.." },
 				{ "Not enough soul..", "Not enough soul..", "소울이 부족합니다.." },
 				{ "Not enough crystal..", "Not enough crystal..", "크리스탈이 부족합니다.." },
 				{ "Cancel..", "Cancel..", "취소.." }, { "Charging..", "Charging..", "충전 중.." },

@@ -33,6 +33,7 @@ namespace Host
 			iap.publicKey = "";
 			iap.android = GameData.IapItems(iap);
 			iap.ios = new IapManager.IapItem[0];
+			iap.OnPurchaseFail = Make.Call(managers.AddComponent<PurchaseFailToast>(), "show");
 
 			SocialPlatformManager social = managers.AddComponent<SocialPlatformManager>();
 			social.android = GameData.Achievements();
