@@ -97,6 +97,12 @@ namespace Host
 				UnityEngine.UI.RawImage raw = go.GetComponent<UnityEngine.UI.RawImage>();
 				if (raw != null && raw.enabled)
 					Say("  " + PathOf(go.transform) + ": <" + (raw.texture == null ? "" : raw.texture.width + "x" + raw.texture.height) + ">" + Colour(raw.color));
+				UISlider slider = go.GetComponent<UISlider>();
+				if (slider != null && slider.enabled)
+					Say("  " + PathOf(go.transform) + ": " + slider.value.ToString("0.##", CultureInfo.InvariantCulture) + Colour(slider.color));
+				Collider2D box = go.GetComponent<Collider2D>();
+				if (box != null && box.enabled)
+					Say(string.Format(CultureInfo.InvariantCulture, "  {0} at ({1:0.#}, {2:0.#})", PathOf(go.transform), go.transform.position.x, go.transform.position.y));
 			}
 		}
 
