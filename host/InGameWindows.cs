@@ -14,30 +14,30 @@ namespace Host
 			TutorialEventHandler tutorial = Make.Add<TutorialEventHandler>("TutorialWindow", w, false);
 			wm.tutorialWindow = tutorial.gameObject;
 			Make.Label("TutorialText", wm.tutorialWindow, "Hold the field to attack. Hold a slot to aim a spell, release to cast.");
-			Make.Button("TutorialClose", wm.tutorialWindow, tutorial, "hideTutorialAndShowPause");
+			Make.Button("TutorialClose", wm.tutorialWindow, tutorial, "hideTutorialAndShowPause", "ui_btn_close");
 
 			wm.continueWindow = Make.Obj("ContinueWindow", w, false);
 			OneMoreChanceEventHandler chance = wm.continueWindow.AddComponent<OneMoreChanceEventHandler>();
 			Make.Label("ContinueText", wm.continueWindow, "One more chance?");
-			Make.Button("Continue", wm.continueWindow, chance, "continueGame");
-			Make.Button("GiveUp", wm.continueWindow, chance, "endGame");
-			Make.Button("Restart", wm.continueWindow, wm.continueWindow.AddComponent<ContinueEventHandler>(), "restartGame");
+			Make.Button("Continue", wm.continueWindow, chance, "continueGame", "ui_btn_continue");
+			Make.Button("GiveUp", wm.continueWindow, chance, "endGame", "ui_btn_give_up");
+			Make.Button("Restart", wm.continueWindow, wm.continueWindow.AddComponent<ContinueEventHandler>(), "restartGame", "ui_btn_restart");
 
 			wm.resultWindow = Result(w, result);
 
 			PauseEventHandler pause = Make.Add<PauseEventHandler>("PauseWindow", w, false);
 			wm.pauseWindow = pause.gameObject;
 			Make.Label("PauseTitle", wm.pauseWindow, "PAUSE");
-			Make.Button("Resume", wm.pauseWindow, pause, "resume");
+			Make.Button("Resume", wm.pauseWindow, pause, "resume", "ui_btn_resume");
 			pause.bgm = Make.Button("BgmToggle", wm.pauseWindow, pause, "toggleBgm");
 			pause.effect = Make.Button("EffectToggle", wm.pauseWindow, pause, "toggleEffect");
-			Make.Button("Tutorial", wm.pauseWindow, pause, "showTutorial");
-			Make.Button("Lobby", wm.pauseWindow, pause, "goLobby");
+			Make.Button("Tutorial", wm.pauseWindow, pause, "showTutorial", "ui_btn_tutorial");
+			Make.Button("Lobby", wm.pauseWindow, pause, "goLobby", "ui_btn_lobby");
 
 			CreditEventHandler credit = Make.Add<CreditEventHandler>("CreditWindow", w, false);
 			wm.creditWindow = credit.gameObject;
 			Make.Label("CreditText", wm.creditWindow, "Thanks for playing");
-			Make.Button("CreditClose", wm.creditWindow, credit, "hideCreditAndShowResult");
+			Make.Button("CreditClose", wm.creditWindow, credit, "hideCreditAndShowResult", "ui_btn_close");
 
 			wm.nextStageWindow = Make.Obj("NextStageWindow", w, false);
 			wm.storeWindow = Make.Obj("StoreWindow", w, false);
