@@ -118,8 +118,8 @@ namespace Host
 			blade.effectSound = "";
 			blade.player = player;
 			blade.crystal = crystal;
-			blade.spellAnimator = Animation("EternalBladeSpell", blade.gameObject);
-			blade.fireAnimator = Animation("EternalBladeFire", blade.gameObject);
+			blade.spellAnimator = Animation("EternalBladeSpell", blade.gameObject, "eternal_blade_spell");
+			blade.fireAnimator = Animation("EternalBladeFire", blade.gameObject, "eternal_blade_fire");
 			blade.blinkAnim = Make.Obj("Blink", blade.effect, false);
 			list[21] = blade.gameObject;
 		}
@@ -200,9 +200,9 @@ namespace Host
 			return e;
 		}
 
-		static UISpriteAnimation Animation(string name, GameObject parent)
+		static UISpriteAnimation Animation(string name, GameObject parent, string sprite)
 		{
-			UISprite s = Make.Sprite(name, parent, name.ToLower());
+			UISprite s = Make.Sprite(name, parent, sprite);
 			s.gameObject.SetActive(false);
 			return s.gameObject.AddComponent<UISpriteAnimation>();
 		}
