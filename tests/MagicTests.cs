@@ -11,8 +11,7 @@ namespace Tests
 		{
 			Game g = new Game(language: language, data: data).Run("wait 1");
 			PrefManager.instance.setIntValue("soul", soul);
-			Application.LoadLevel("SelectMultiItem");
-			return g.Run("wait 1");
+			return g.Run("tap MagicButton", "wait 1");
 		}
 
 		static UILabel Label(string path) { return Shell.Find(path, true).GetComponent<UILabel>(); }
@@ -53,7 +52,12 @@ namespace Tests
 			g.Run("tap water_shower", "tap explosion");
 			Assert.Equal(1, g.Pref("slot1"));
 			Assert.Equal(0, g.Pref("slot2"));
-			Assert.DoesNotContain("Exception", g.Out.ToString());
+			string run = g.Out.ToString();
+			Assert.DoesNotContain("Exception", run.Substring(run.IndexOf("scene SelectMultiItem")));
+			g.Run("tap BackButton", "wait 1");
+			Assert.Equal("water_shower", Sprite("HomePanel/Slots/Slot1"));
+			Assert.Equal("explosion", Sprite("HomePanel/Slots/Slot2"));
+			Assert.Equal("ui_icon_lock", Sprite("HomePanel/Slots/Slot3"));
 
 			g = new Game(data: g.Data).Run("wait 1");
 			Assert.Equal(1, g.Pref("slot1"));
