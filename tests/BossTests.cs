@@ -106,10 +106,10 @@ namespace Tests
 			Assert.Equal(c.move.originSpeed, c.move.speed);
 
 			c.buffType = BuffType.DAMAGE_UP;
-			int d0 = r.damage;
+			int d0 = r.damage, own = c.damage;
 			c.addBuffToEnemy();
 			Assert.Equal((int)(d0 * c.buffDamageUpRate), r.damage);
-			Assert.Equal(127, c.damage);
+			Assert.Equal(own, c.damage);
 			g.Run("wait 5.1");
 			Assert.Equal(d0, r.damage);
 			c.attacked(1, 77, 3f);
