@@ -139,6 +139,6 @@ namespace UnityEngine
         public void Stop() { isPlaying = false; }
         public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
         public void PlayOneShot(AudioClip clip, float volumeScale) { lastPlayed = clip; playCount++; Heard(clip); }
-        void Heard(AudioClip c) { EngineHost.Print("Sound: " + (c == null ? "none" : c.name) + (mute ? " (muted)" : "")); }
+        void Heard(AudioClip c) { if (c != null) EngineHost.Print("Sound: " + c.name + (mute ? " (muted)" : "")); }
     }
 }
