@@ -67,7 +67,7 @@ namespace Host
 			Make.Box(crystal.gameObject, 12f, 8f).isTrigger = true;
 			crystal.lifeBar = Make.Add<UISlider>("CrystalLife", hud);
 
-			Player player = crystal.player = BuildPlayer(hud);
+			Player player = crystal.player = BuildPlayer(hud, gm.dummyEnemy);
 
 			PrimaryMagic primary = Make.Add<PrimaryMagic>("PrimaryMagic");
 			primary.crystal = crystal;
@@ -111,9 +111,20 @@ namespace Host
 			return t;
 		}
 
+		// A guide cursor's move onto slot 1; at its end the guide's loop script takes over.
+		static TweenPosition Move(UISprite cursor, EventDelegate onEnd)
+		{
+			TweenPosition t = cursor.gameObject.AddComponent<TweenPosition>();
+			t.from = new Vector3(0f, 0.3f, 0f);
+			t.to = new Vector3(-0.4f, -0.8f, 0f);
+			t.duration = 0.5f;
+			t.onFinished.Add(onEnd);
+			return t;
+		}
+
 		// The player, its spells, the eight slot buttons (press aims, release casts), cancel, the
 		// charging timer and the tutorial's guides and press countdown.
-		static Player BuildPlayer(GameObject hud)
+		static Player BuildPlayer(GameObject hud, GameObject dummy)
 		{
 			Player player = Make.Add<Player>("Player");
 			player.transform.position = new Vector3(0f, -8.5f, 0f);
@@ -142,14 +153,17 @@ namespace Host
 			Make.Button("CancelSpell", hud, player, "cancelSpell", "ui_btn_cancel");
 			InGameEnemies.Ticker(player.gameObject, 0.02f, Make.Call(player, "chargeMagic"));
 
-			GameObject guide1 = Make.Obj("Guide1", hud, false);
+			// The first guide stands on the dummy: GameManager hides both when didVisualGuide is not 1.
+			GameObject guide1 = Make.Obj("Guide1", dummy);
 			ChangeSpriteToPressed press = player.firstVisualGuide = guide1.AddComponent<ChangeSpriteToPressed>();
 			press.visualGuide = guide1.AddComponent<VisualGuide>();
 			press.cursorSprite = Make.Sprite("Cursor", guide1, "ui_click");
-			press.moveTween = press.cursorSprite.gameObject.AddComponent<TweenPosition>();
-			press.moveTween.enabled = false;
+			press.moveTween = Move(press.cursorSprite, Make.Call(press, "onMoveComplete"));
 			Make.Label("Guide1Text", guide1, "Press and hold the spell.");
 			player.secondVisualGuide = Make.Obj("Guide2", hud, false);
+			SpriteToRelease release = player.secondVisualGuide.AddComponent<SpriteToRelease>();
+			release.cursorSprite = Make.Sprite("Cursor", player.secondVisualGuide, "ui_click");
+			release.moveTween = Move(release.cursorSprite, Make.Call(release, "onMoveComplete"));
 			Make.Label("Guide2Text", player.secondVisualGuide, "Release to cast!");
 			player.thirdVisualGuide = Make.Obj("Guide3", hud, false);
 			player.thirdVisualGuide.AddComponent<GreatVisualGuide>();

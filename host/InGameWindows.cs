@@ -78,7 +78,10 @@ namespace Host
 			Make.Button("Credit", w, r, "showCredit", "ui_btn_credit");
 			Make.Button("CoinReward", w, r, "showCoinRewardAd", "ui_btn_coin");
 			Make.Add<CoinManager>("CoinManager", parent).displayedLabels = new[] { Make.Label("CoinLabel", w) };
-			r.visualGuide = Make.Add<VisualGuide>("ResultGuide", w, false);
+			// Points at Home while the magic screen's guides are still to come (slot 2 locked).
+			r.visualGuide = Make.Add<VisualGuide>("ResultGuide", w);
+			r.visualGuide.gameObject.AddComponent<PreventTutorialBug>();
+			Make.Sprite("Pointer", r.visualGuide.gameObject, "ui_click");
 			return w;
 		}
 	}

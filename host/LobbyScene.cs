@@ -78,6 +78,9 @@ namespace Host
 			Make.Button("HomeTab", tabs.gameObject, tabs, "showTab", "ui_tab_home").onClick[0].parameters[0].value = 0;
 			Make.Button("StoreTab", tabs.gameObject, tabs, "showStoreTab", "ui_tab_store");
 
+			// Back in the lobby, a tutorial that was begun counts as done (any non-zero didVisualGuide
+			// becomes 9), so a stage left before the tutorial cast starts by itself next time.
+			Make.Add<VisualTutorialReseter>("TutorialReseter", root).prefName = "didVisualGuide";
 			// The first-run guide; its end marks didVisualGuide 1 so the first stage runs the tutorial.
 			VisualGuide guide = Make.Add<VisualGuide>("LobbyGuide", root);
 			guide.gameObject.AddComponent<LobbyMainVisualGuide>();

@@ -85,6 +85,14 @@ namespace Host
 			erase.selectItem = select;
 			erase.slotVisualGuide = Guide("SlotGuide", tutorial);
 			erase.unlockSlotDialog = SlotDialog(root, select, tutorial);
+			// The guide chain: the slot guide shows first; tapping the locked slot ends it and shows the
+			// OK guide in the unlock dialog; buying the slot shows the water-shower guide; tapping Water
+			// Shower's Unlock ends it and shows the final guide, which ends when a spell is slotted.
+			erase.slotVisualGuide.gameObject.SetActive(true);
+			erase.slotVisualGuide.onDone.Add(Make.Call(erase.unlockSlotDialog.okVisualGuide, "show"));
+			VisualGuide water = erase.unlockSlotDialog.selectWaterShowerVisualGuide;
+			list.transform.FindChild(GameData.SpellNames[1]).FindChild("Unlock").GetComponent<UIButton>().onClick.Add(Make.Call(water, "doneGuide"));
+			water.onDone.Add(Make.Call(select.finalVisualGuide, "show"));
 
 			SceneAnimationManager anim = Make.Add<SceneAnimationManager>("SceneAnim", root);
 			anim.fadeIn = Fade("FadeIn", anim, "onFadeInEnd", 1f, 0f);
@@ -163,7 +171,7 @@ namespace Host
 			s.soulCost = Make.Label("SoulCost", d.gameObject);
 			BuyButton("SlotUnlockOK", d.gameObject, s, "buySlot", "UNLOCK", out s.unlockButton, out s.unlockButtonIcon, out s.unlockButtonText);
 			Make.Button("SlotUnlockCancel", d.gameObject, s, "cancel", "ui_btn_cancel");
-			s.okVisualGuide = Guide("OkGuide", tutorial);
+			s.okVisualGuide = Guide("OkGuide", d.gameObject);
 			s.selectWaterShowerVisualGuide = Guide("WaterShowerGuide", tutorial);
 			return s;
 		}
