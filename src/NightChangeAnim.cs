@@ -28,14 +28,14 @@ public class NightChangeAnim : MonoBehaviour
         {
             PrefManager.instance.setIntValue("playStageAnim", 0);
 
-            // Stage 300 and above show as APORIA 1 and up.
-            if (StageManager.instance.CurrentStage < 300)
+            // Stage 100 and above show as APORIA 1 and up.
+            if (StageManager.instance.CurrentStage < 100)
             {
                 text.text = "NIGHT " + StageManager.instance.CurrentStage;
             }
             else
             {
-                text.text = "APORIA " + (StageManager.instance.CurrentStage - 299);
+                text.text = "APORIA " + (StageManager.instance.CurrentStage - 99);
             }
 
             setStageColorByStage();

@@ -121,6 +121,8 @@ namespace Tests
 			Assert.Null(Shell.Find("StageBanner", true));
 			new Game(data: g.Data).Run("wait 1");
 			Assert.Null(Shell.Find("StageBanner", true));
+			g = Lobby("playStageAnim", 1, "currentStage", 100, "challengeStage", 100);
+			Assert.Contains("BannerText: \"APORIA 1 BOSS\"", g.Look());
 		}
 
 		[Fact]
