@@ -9,9 +9,8 @@ namespace GoogleMobileAds.Api {
     }
 
     public class InterstitialAd {
-        readonly string adUnitId;
         bool loaded;
-        public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
+        public InterstitialAd(string adUnitId) { }
         public void LoadAd(AdRequest request) { loaded = true; EngineHost.Print("Ad: interstitial loaded"); }
         public bool IsLoaded() { return loaded; }
         public void Show() {

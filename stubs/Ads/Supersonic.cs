@@ -33,7 +33,6 @@ public class Supersonic {
 
 public class SupersonicError {
     readonly int code; readonly string description;
-    public SupersonicError(int code, string description) { this.code = code; this.description = description; }
     public int getCode() { return code; }
     public string getDescription() { return description; }
 }

@@ -32,7 +32,5 @@ namespace Boomlagoon.JSON {
         readonly JsonElement e;
         internal JSONValue(JsonElement e) { this.e = e; }
         public JSONObject Obj { get { return e.ValueKind == JsonValueKind.Object ? new JSONObject(e) : null; } }
-        public string Str { get { return e.ValueKind == JsonValueKind.String ? e.GetString() : null; } }
-        public double Number { get { return e.ValueKind == JsonValueKind.Number ? e.GetDouble() : 0; } }
     }
 }

@@ -20,8 +20,6 @@ public class EventDelegate {
     public EventDelegate() { }
     public EventDelegate(MonoBehaviour target, string methodName) { mTarget = target; mMethodName = methodName; }
 
-    public MonoBehaviour target { get { return mTarget; } }
-    public string methodName { get { return mMethodName; } }
     public Parameter[] parameters { get { Bind(); return mParameters; } }
 
     bool Bind() {

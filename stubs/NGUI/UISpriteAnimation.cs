@@ -1,9 +1,7 @@
-// Replacement for NGUI's UISpriteAnimation: records that the frame animation plays (no atlas, no frames).
+// Replacement for NGUI's UISpriteAnimation: no atlas, no frames, so nothing to play.
 using UnityEngine;
 
 public class UISpriteAnimation : MonoBehaviour {
-    public bool isPlaying;
-    public int frameIndex;
-    public void Play() { isPlaying = true; }
-    public void ResetToBeginning() { isPlaying = true; frameIndex = 0; }
+    public void Play() { }
+    public void ResetToBeginning() { }
 }

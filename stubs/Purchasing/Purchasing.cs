@@ -46,8 +46,7 @@ namespace UnityEngine.Purchasing {
 
     public class ProductDefinition {
         public string id { get; private set; }
-        public ProductType type { get; private set; }
-        internal ProductDefinition(string id, ProductType type) { this.id = id; this.type = type; }
+        internal ProductDefinition(string id) { this.id = id; }
     }
 
     public class Product {
@@ -75,7 +74,7 @@ namespace UnityEngine.Purchasing {
     public class ConfigurationBuilder {
         internal readonly List<ProductDefinition> definitions = new List<ProductDefinition>();
         public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest) { return new ConfigurationBuilder(); }
-        public ConfigurationBuilder AddProduct(string id, ProductType type, IDs storeIDs) { definitions.Add(new ProductDefinition(id, type)); return this; }
+        public ConfigurationBuilder AddProduct(string id, ProductType type, IDs storeIDs) { definitions.Add(new ProductDefinition(id)); return this; }
         public T Configure<T>() where T : IStoreConfiguration { return new LocalStore(null, null) is T t ? t : default(T); }
     }
 

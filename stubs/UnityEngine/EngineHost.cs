@@ -416,7 +416,7 @@ namespace UnityEngine
                 Print("Coroutine couldn't be started because the game object '" + b.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { owner = b, name = name, root = routine, cur = routine };
+            var co = new Coroutine { owner = b, name = name, cur = routine };
             coroutines.Add(co);
             (b.myCoroutines ?? (b.myCoroutines = new List<Coroutine>())).Add(co);
             Step(co);

@@ -12,7 +12,6 @@ namespace UnityEngine
         internal bool keep;
         string tagName = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -64,17 +63,6 @@ namespace UnityEngine
         {
             foreach (var c in comps) if (c is T && !c.destroyed) return (T)(object)c;
             return default(T);
-        }
-        public Component GetComponent(Type type)
-        {
-            foreach (var c in comps) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
-            return null;
-        }
-        public T[] GetComponents<T>()
-        {
-            var l = new List<T>();
-            foreach (var c in comps) if (c is T && !c.destroyed) l.Add((T)(object)c);
-            return l.ToArray();
         }
         public T GetComponentInChildren<T>()
         {

@@ -4,11 +4,10 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-    public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, Menu = 319 }
+    public enum KeyCode { Escape = 27 }
 
     public struct Touch
     {
-        public Touch(Vector2 position, TouchPhase phase, int fingerId = 0) { this.position = position; this.phase = phase; this.fingerId = fingerId; deltaPosition = Vector2.zero; }
         public Vector2 position { get; set; }
         public TouchPhase phase { get; set; }
         public int fingerId { get; set; }
@@ -21,7 +20,7 @@ namespace UnityEngine
         static bool touchesSet;
         static bool hostMouse, mouseNow, mouseBefore;
         static Vector3 mousePos;
-        static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
 
         // host side
         public static void SetTouches(params Touch[] t) { cur = t ?? new Touch[0]; touchesSet = true; }
@@ -31,7 +30,7 @@ namespace UnityEngine
         internal static void Clear()
         {
             cur = new Touch[0]; touchesSet = false; hostMouse = mouseNow = mouseBefore = false; mousePos = Vector3.zero;
-            pressed.Clear(); down.Clear(); up.Clear();
+            pressed.Clear(); down.Clear();
         }
 
         internal static void BeginFrame()
@@ -48,19 +47,15 @@ namespace UnityEngine
             }
             touchesSet = false;
             mouseBefore = mouseNow; mouseNow = hostMouse;
-            up.Clear(); up.UnionWith(down);
             down.Clear(); down.UnionWith(pressed); pressed.Clear();
         }
 
         public static int touchCount { get { return cur.Length; } }
         public static Touch[] touches { get { return (Touch[])cur.Clone(); } }
-        public static Touch GetTouch(int index) { return cur[index]; }
         public static Vector3 mousePosition { get { return mousePos; } }
         public static bool GetMouseButton(int button) { return button == 0 && mouseNow; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && mouseNow && !mouseBefore; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && !mouseNow && mouseBefore; }
         public static bool GetKey(KeyCode key) { return down.Contains(key); }
-        public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
     }
 }

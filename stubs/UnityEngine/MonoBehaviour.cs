@@ -17,7 +17,7 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal string name;
-        internal IEnumerator root, cur;
+        internal IEnumerator cur;
         internal Stack<IEnumerator> outer;
         internal bool done;
         internal int readyFrame;
@@ -30,7 +30,6 @@ namespace UnityEngine
         internal bool done;
         public bool isDone { get { return done; } }
         public bool allowSceneActivation { get; set; } = true;
-        public float progress { get { return done ? 1f : 0.9f; } }
     }
 
     internal sealed class InvokeEntry
@@ -100,12 +99,6 @@ namespace UnityEngine
             if (myCoroutines == null) return;
             foreach (var c in myCoroutines.ToArray()) if (c.name == methodName) EngineHost.EndCo(c);
         }
-        public void StopCoroutine(IEnumerator routine)
-        {
-            if (myCoroutines == null) return;
-            foreach (var c in myCoroutines.ToArray()) if (c.root == routine) EngineHost.EndCo(c);
-        }
-        public void StopCoroutine(Coroutine routine) { if (routine != null && routine.owner == this) EngineHost.EndCo(routine); }
         public void StopAllCoroutines()
         {
             if (myCoroutines == null) return;

@@ -25,7 +25,6 @@ namespace UnityEngine
     public struct LayerMask
     {
         internal static readonly Dictionary<string, int> layers = new Dictionary<string, int> { { "Default", 0 } };
-        public int value;
         public static int NameToLayer(string layerName)
         {
             int i;
@@ -48,7 +47,6 @@ namespace UnityEngine
             if (ignore) { Physics2D.ignore[layer1] |= 1u << layer2; Physics2D.ignore[layer2] |= 1u << layer1; }
             else { Physics2D.ignore[layer1] &= ~(1u << layer2); Physics2D.ignore[layer2] &= ~(1u << layer1); }
         }
-        public static bool GetIgnoreLayerCollision(int layer1, int layer2) { return (ignore[layer1] & (1u << layer2)) != 0; }
 
         internal static void ClearPairs() { pairs.Clear(); }
 

@@ -55,7 +55,6 @@ namespace UnityEngine
     {
         public Vector2 mainTextureOffset { get; set; }
         public Vector2 mainTextureScale { get; set; } = Vector2.one;
-        public Color color { get; set; } = Color.white;
     }
 
     public class Renderer : Component
@@ -64,7 +63,6 @@ namespace UnityEngine
         Material mat;
         public bool enabled { get { return on; } set { on = value; } }
         public Material sharedMaterial { get { return mat ?? (mat = new Material()); } set { mat = value; } }
-        public Material material { get { return sharedMaterial; } set { mat = value; } }
         public string sortingLayerName { get; set; } = "Default";
         public int sortingOrder { get; set; }
     }
@@ -75,7 +73,6 @@ namespace UnityEngine
         Sprite spr;
         public Color color { get { return col; } set { col = value; } }
         public Sprite sprite { get { return spr; } set { spr = value; } }
-        public bool flipX { get; set; }
     }
 
     public sealed class LineRenderer : Renderer
@@ -130,14 +127,11 @@ namespace UnityEngine
     {
         public AudioClip clip { get; set; }
         public bool mute { get; set; }
-        public float volume { get; set; } = 1f;
-        public bool loop { get; set; }
         public bool isPlaying { get; private set; }
         public AudioClip lastPlayed { get; private set; }
         public int playCount { get; private set; }
         public void Play() { isPlaying = true; lastPlayed = clip; playCount++; Heard(clip); }
         public void Stop() { isPlaying = false; }
-        public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
         public void PlayOneShot(AudioClip clip, float volumeScale) { lastPlayed = clip; playCount++; Heard(clip); }
         void Heard(AudioClip c) { if (c != null) EngineHost.Print("Sound: " + c.name + (mute ? " (muted)" : "")); }
     }

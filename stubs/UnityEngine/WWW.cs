@@ -9,13 +9,11 @@ namespace UnityEngine
     public class WWW : IDisposable
     {
         byte[] data;
-        public string url { get; private set; }
         public string error { get; private set; }
         public bool isDone { get; private set; }
 
         public WWW(string url)
         {
-            this.url = url;
             try
             {
                 var u = new Uri(url);
@@ -33,7 +31,6 @@ namespace UnityEngine
             isDone = true;
         }
 
-        public byte[] bytes { get { return data ?? new byte[0]; } }
         public string text { get { return data == null ? "" : Encoding.UTF8.GetString(data); } }
         public Texture2D texture
         {
