@@ -3,23 +3,20 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour {
-    public float delay, duration = 1f;
+    public float duration = 1f;
     public float tweenFactor;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
     [SerializeField] bool mForward = true;
-    float mWaited;
 
     public void PlayForward() { mForward = true; enabled = true; }
     public void PlayReverse() { mForward = false; enabled = true; }
 
     public void ResetToBeginning() {
         tweenFactor = mForward ? 0f : 1f;
-        mWaited = 0f;
         Sample(tweenFactor);
     }
 
     protected void Update() {
-        if (mWaited < delay) { mWaited += Time.deltaTime; return; }
         float step = duration > 0f ? Time.deltaTime / duration : 1f;
         tweenFactor = System.Math.Clamp(tweenFactor + (mForward ? step : -step), 0f, 1f);
         Sample(tweenFactor);
