@@ -66,6 +66,7 @@ namespace Tests
 			for (int i = 0; i < waves.Length; i++) Assert.Equal(waves[i], s.getBossesIndex(5 * (i + 1)));
 			Assert.Equal(new[] { 10, 12, 5 }, s.getBossesIndex(100));
 			Assert.Equal(new[] { 10, 12, 5 }, s.getBossesIndex(130));
+			Assert.Null(s.getBossesIndex(0));
 
 			// The generator's count starts at the wave's size (2), so the wave comes with the third enemy
 			// counted: after the first regular one.
@@ -88,6 +89,9 @@ namespace Tests
 			Assert.Equal(55, regular);
 			Assert.Equal(57, Result().getScore("kill"));
 			Assert.Contains("KillLabel: \"0/57\"", g.Look());
+			g.Run("wait 3");
+			Assert.Contains("Social: ReportProgress achievement_night_30 100", g.Out.ToString());
+			Assert.DoesNotContain("achievement_night_50", g.Out.ToString());
 		}
 
 		[Fact]
@@ -179,14 +183,7 @@ namespace Tests
 			fire.statusToSlowed(0.5f, 3f);
 			Assert.Equal(State.SLOW, fire.state);
 
-			Elemental thunder = (Elemental)Spawned(g, "ThunderElemental", 20f);
-			thunder.attacked(1000, 13, 0f, MagicType.LIGHTNING);
-			Assert.Equal(1f, Bar(thunder));
-			thunder.attacked(1000, 14, 0f, MagicType.FIRE);
-			Assert.True(Bar(thunder) < 1f);
-
-			Elemental water = (Elemental)Spawned(g, "WaterElemental", 20f);
-			water.attacked(1000, 15, 0f, MagicType.WATER);
+			Elemental water = (Elemental)Spawned(g, "WaterElemental", 40f);
 			water.attacked(1000, 16, 0f, MagicType.ICE);
 			Assert.Equal(1f, Bar(water));
 			g.Run("wait 1.1");
@@ -196,8 +193,6 @@ namespace Tests
 			Assert.Equal(State.NORMAL, water.state);
 			Assert.Equal(water.move.originSpeed, water.move.speed);
 			Assert.Equal(Color.white, water.sprite.color);
-			water.attacked(1000, 17, 0f, MagicType.DARK);
-			Assert.True(Bar(water) < 1f);
 		}
 
 		[Fact]

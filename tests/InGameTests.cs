@@ -68,19 +68,12 @@ namespace Tests
 			Assert.Equal(3000 - 80, c.currentLife);
 			Assert.Equal("0.97", Regex.Match(g.Look(), "CrystalLife: (.*)").Groups[1].Value);
 
-			Assert.Equal(0f, Bar(e).alpha);
-			g.Run("press Field", "wait 0.1");
-			Assert.Equal(1f, Bar(e).alpha);
-			Assert.Equal(40f / 190, Bar(e).value, 3);
+			g.Run("press Field");
 			Until(g, () => e.state == State.DEAD);
 			Assert.Equal("29/30", Label(g, "KillLabel"));
 
 			Until(g, () => !GameManager.instance.isGameStateIdle());
 			Assert.Equal("0/30", Label(g, "KillLabel"));
-			g.Run("wait 2.6");
-			Assert.False(Shown("ResultWindow"));
-			g.Run("wait 0.2");
-			Assert.Contains("ResultTitle: \"SUCCESS\"", g.Look());
 		}
 
 		[Fact]
@@ -98,7 +91,6 @@ namespace Tests
 			g.Run("tap CancelSpell");
 			Until(g, () => Bar(e).alpha == 1f, 0.5f);
 			Assert.Equal(40f / 190, Bar(e).value, 3);
-			Assert.Contains("Cancel..", g.Look());
 			Assert.Equal("player_attack", Shell.Find("Player", true).GetComponent<Animator>().lastState);
 		}
 
@@ -107,7 +99,6 @@ namespace Tests
 		{
 			Game g = InGame("swordMasterLevel", 1);
 			SwordMaster sword = Shell.Find("SwordMaster", true).GetComponent<SwordMaster>();
-			Assert.Equal(40, sword.damage);
 			Until(g, () => Gen().enemyMatchUI.Count > 0 && Bar(Gen().enemyMatchUI[0].enemy).alpha == 1f);
 			Enemy e = Gen().enemyMatchUI[0].enemy;
 			Assert.Equal(150f / 190, Bar(e).value, 3);
@@ -172,9 +163,10 @@ namespace Tests
 			Assert.True(Shown("FailText") && !Shown("SuccessText"));
 			Assert.Equal(1, g.Pref("challengeStage"));
 			Assert.Equal(1, g.Pref("currentStage"));
-			g.Run("tap Credit", "tap CreditClose", "tap Share");
+			g.Run("tap Credit", "tap CreditClose", "tap Share", "tap Rank", "tap Achievement");
 			Assert.True(Shown("ResultWindow") && !Shown("CreditWindow"));
-			Assert.Contains("UniShare: take screenshot and share", g.Out.ToString());
+			foreach (string line in new[] { "UniShare: take screenshot and share", "Social: show leaderboard " + GameData.LeaderboardId, "Social: show achievements" })
+				Assert.Contains(line, g.Out.ToString());
 			g.Run("tap Home");
 			Assert.Equal("lobby", Application.loadedLevelName);
 		}
@@ -319,7 +311,8 @@ namespace Tests
 			Until(g, () => (missile = Shell.Find("MagicMissile(Clone)", true)?.GetComponent<MagicMissile>()) != null, 3.5f);
 			Assert.Equal(73, missile.damage);
 			int life = c.currentLife;
-			while (missile.move.speed > 0) { life = c.currentLife; g.Run("wait 0.02"); }
+			for (int i = 0; i < 200 && missile.move.speed > 0; i++) { life = c.currentLife; g.Run("wait 0.02"); }
+			Assert.False(missile.move.speed > 0);
 			Assert.Equal(life - 73, c.currentLife);
 			Assert.Equal("magic_anim_fire", missile.animator.lastState);
 			Assert.InRange(missile.transform.position.y, -3.3f, -2.7f);

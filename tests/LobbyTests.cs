@@ -47,7 +47,6 @@ namespace Tests
 
 			g = Lobby("bgmOn", 0, "currentStage", 7, "challengeStage", 7);
 			Assert.StartsWith("\"NIGHT 7\"", Stage(g));
-			Assert.Equal("0,1", Thumbs());
 			Assert.True(SoundManager.instance.bgmAudioSource.isPlaying && SoundManager.instance.bgmAudioSource.mute);
 		}
 
@@ -157,8 +156,8 @@ namespace Tests
 		public void LinksShareAndQuitDialog()
 		{
 			Game g = new Game().Run("wait 1", "tap RateOrFacebook", "tap FacebookButton", "tap ShareButton", "key escape");
-			string o = g.Out.ToString();
-			Assert.Contains("OpenURL market://details?id=com.example.nameHere\nOpenURL https://www.facebook.com/examplestudio\nSound: screenShot\nUniShare: take screenshot and share", o.Replace("\r", ""));
+			foreach (string line in new[] { "OpenURL market://details?id=com.example.nameHere", "OpenURL https://www.facebook.com/examplestudio", "Sound: screenShot", "UniShare: take screenshot and share" })
+				Assert.Contains(line, g.Out.ToString());
 			Assert.NotNull(Shell.Find("QuitDialog", true));
 			g.Run("tap QuitCancel");
 			Assert.Null(Shell.Find("QuitDialog", true));

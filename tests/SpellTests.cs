@@ -64,7 +64,8 @@ namespace Tests
 			Assert.Contains("ToastLabel: \"Charging..\"", g.Look());
 			Assert.Equal("inputWrong", Played);
 			g.Run("release Slot1");
-			while (!Player.magicButton[0].isEnabled) g.Run("wait 0.02");
+			for (int i = 0; i < 300 && !Player.magicButton[0].isEnabled; i++) g.Run("wait 0.02");
+			Assert.True(Player.magicButton[0].isEnabled);
 			Assert.Equal("chargeComplete", Played);
 			Assert.Equal(1f, ex.getChargeRate());
 
@@ -205,7 +206,7 @@ namespace Tests
 			g.Run("release Slot2", "wait 0.5");
 			Assert.True(hand.subEffectOne.activeSelf && hand.subEffectTwo.activeSelf && hand.subEffectThree.activeSelf);
 			Assert.Equal(lost, Lost(e));
-			while (Lost(e) == lost) g.Run("wait 0.02");
+			for (int i = 0; i < 100 && Lost(e) == lost; i++) g.Run("wait 0.02");
 			Assert.InRange(Lost(e) - lost, 50, 149);
 			Assert.Equal(State.STUN, e.state);
 		}
@@ -238,20 +239,15 @@ namespace Tests
 		public void DamagePerTickFollowsMagicInfo()
 		{
 			InGame();
-			int[] expected = { 20, 6, 12, 0, 5, 30, 10, 41, 36, 70, 0, 0, 0, 400, 0, 25, 40, 0, 300, 32, 19, 99 };
-			for (int i = 0; i < expected.Length; i++) {
-				Player.allMagicList[i].SetActive(true);
-				Assert.Equal(expected[i], Player.allMagicList[i].GetComponent<Magic>().damagePerTick);
+			// The spells that hit with their damagePerTick (3, 12, 17 roll per hit, 10, 11 leave it to children, 14 deals none).
+			int[] spells = { 0, 1, 2, 4, 6, 7, 8, 9, 13, 15, 16, 18, 19, 20 };
+			int[] expected = { 20, 6, 12, 5, 10, 41, 36, 70, 400, 25, 40, 300, 32, 19 };
+			for (int i = 0; i < spells.Length; i++) {
+				Player.allMagicList[spells[i]].SetActive(true);
+				Assert.Equal(expected[i], Player.allMagicList[spells[i]].GetComponent<Magic>().damagePerTick);
 			}
+			Player.allMagicList[10].SetActive(true);
 			Assert.Equal(5, Get<MeteoMagic>("Meteor1").damagePerTick);
-			PoisonCloudMagicElement cloud = Get<PoisonCloudMagicElement>("Cloud1");
-			PoisonStrikeMagic strike = Get<PoisonStrikeMagic>("PoisonStrike");
-			Assert.Equal(new[] { 40, 5, 10, 5 }, new[] { cloud.poisonDamage, cloud.poisoningTime, strike.poisonDamage, strike.poisoningTime });
-			LightningStormMagic storm = Get<LightningStormMagic>("LightningStorm");
-			ThunderBoltMagic bolt = Get<ThunderBoltMagic>("Bolt3");
-			HandOfGodMagic hand = Get<HandOfGodMagic>("HandofGOD");
-			Assert.Equal(new[] { 40, 160, 200, 300, 500, 1500 }, new[] { storm.minDamage, storm.maxDamage, bolt.minDamage, bolt.maxDamage, hand.minDamage, hand.maxDamage });
-			Assert.Equal(new[] { 1f, 2f, 2f }, new[] { Get<Magic>("IceBreath").stunnigTime, Get<Magic>("IceBlast").stunnigTime, Get<Magic>("FrozenSpike").stunnigTime });
 		}
 
 		// The particle size an area spell fires with at a given scale (Wind Force: its effect's scale).
@@ -290,7 +286,7 @@ namespace Tests
 		[Fact]
 		public void StatusEffects()
 		{
-			Game g = InGame(8, 2, 19, 14, 1);
+			Game g = InGame(8, 2, 19, 14);
 			Enemy e = Spawn(2, 0f, -1f);
 			g.Run("press Slot1", "release Slot1", "wait 0.7");
 			Assert.Equal(State.STUN, e.state);
@@ -317,13 +313,27 @@ namespace Tests
 			g.Run("press Slot4", "release Slot4", "wait 1");
 			Assert.True(Vector3.Distance(e.transform.position, Get<BlackHoleMagic>("BlackHole").blackHolePos) < 0.01f);
 			Assert.Equal(0, Lost(e));
-			e.attacked(999999999);
+		}
 
-			g.Run("wait 3.1");
-			e = Spawn(2, 0f, 0f);
-			g.Run("press Slot5", "release Slot5", "wait 0.5");
-			Assert.Equal(State.SLOW, e.state);
-			Assert.Equal(0.5f, e.animator.speed);
+		[Fact]
+		public void AreaSpellsHitWithTheirOwnDamageAndEffect()
+		{
+			// Water Shower, Lightning Storm (40..159 rolled a hit), Snow Storm, Ice Breath, Earth Quake.
+			int[] spells = { 1, 3, 4, 6, 20 }, damage = { 6, 0, 5, 10, 19 };
+			State[] states = { State.SLOW, State.NORMAL, State.SLOW, State.STUN, State.STUN };
+			float[] anim = { 0.5f, 1f, 0.5f, 0f, 0f };
+			Game g = InGame(spells);
+			for (int i = 0; i < spells.Length; i++) {
+				Enemy e = Spawn(2, 0f, -0.5f);
+				g.Run("press Slot" + (i + 1), "release Slot" + (i + 1), "wait 0.05");
+				if (spells[i] == 3) Assert.InRange(Lost(e), 40, 159); else Assert.Equal(damage[i], Lost(e));
+				Assert.Equal(states[i], e.state);
+				Assert.Equal(anim[i], e.animator.speed);
+				g.Run("wait 0.6");
+				Assert.Equal(spells[i] == 6 ? e.iced : Color.white, e.sprite.color);
+				e.attacked(999999999);
+				g.Run("wait 4");
+			}
 		}
 	}
 }

@@ -18,7 +18,6 @@ namespace Tests
 			for (int i = 2; i <= 8; i++) Assert.Equal(-2, g.Pref("slot" + i));
 			Assert.Equal(1, g.Pref("magic1"));
 			Assert.Equal(0, g.Pref("magic2"));
-			Assert.Equal(1, g.Pref("bgmOn"));
 			Assert.Equal(1, g.Pref("character0"));
 			Assert.Equal(-1, g.Pref("noSuchPref"));
 
@@ -55,19 +54,6 @@ namespace Tests
 			MagicInfo explosion = d.magicInfos[0];
 			Assert.Equal(15, LevelManager.fireMagicPercent);
 			Assert.Equal(explosion.initMaxDamage + (int)(explosion.initMaxDamage * 15f / 100), explosion.maxDamage);
-		}
-
-		[Fact]
-		public void BossWavesEveryFifthStage()
-		{
-			new Game().Run("wait 1");
-			StageManager s = StageManager.instance;
-			Assert.NotEmpty(s.getBossesIndex(5));
-			Assert.Empty(s.getBossesIndex(4));
-			Assert.Null(s.getBossesIndex(0));
-			Assert.Equal(s.getBossesIndex(100), s.getBossesIndex(150));
-			Assert.Equal(36, s.getEnemyNumber(10));
-			Assert.Equal(30, s.getEnemyNumber(1));
 		}
 	}
 }

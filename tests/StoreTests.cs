@@ -131,7 +131,9 @@ namespace Tests
 			Assert.Contains("AporiaPack/Name: \"No Package\"", look);
 			Assert.DoesNotContain("CountDown", look);
 			p.setIntValue("slot7", -2);
-			Assert.DoesNotContain("StarterPack/SoldOut", g.Run("tap HomeTab", "tap StoreTab").Look());
+			look = g.Run("tap HomeTab", "tap StoreTab").Look();
+			Assert.Matches(@"StarterPack/Icon: \[ui_store_starter\]\r?\n", look);
+			Assert.DoesNotContain("StarterPack/SoldOut", look);
 		}
 
 		[Fact]

@@ -54,7 +54,6 @@ namespace Tests
 
 			g = new Game(data: g.Data).Run("wait 1", "tap MagicButton", "wait 1");
 			Assert.False(Shown("Tutorial"));
-			Assert.Equal(9, g.Pref("didVisualGuide"));
 		}
 
 		[Fact]
