@@ -106,9 +106,7 @@ namespace Host
 		// The circle's inner tweens, paused when the spell fires.
 		static DoTweenReseter Reseter(Magic m)
 		{
-			DoTweenReseter r = Make.Add<DoTweenReseter>("CircleTweens", m.gameObject);
-			r.tweens = new[] { r.gameObject.AddComponent<DOTweenAnimation>() };
-			return r;
+			return Make.Reseter<DoTweenReseter>(Make.Obj("CircleTweens", m.gameObject));
 		}
 	}
 }

@@ -12,7 +12,7 @@ namespace Host
 		{
 			GameObject tab = Make.Obj("Passive", root, false);
 			PassiveManager p = tab.AddComponent<PassiveManager>();
-			p.tweenReseter = MagicScene.Reseter(tab);
+			p.tweenReseter = Make.Reseter<TweenReseter>(tab);
 			p.passiveName = GameData.PassiveNames;
 			p.description = GameData.PassiveDescriptions;
 			p.descriptionSpriteName = GameData.PassiveSprites;

@@ -108,7 +108,7 @@ namespace Host
 			DialogManager d = Make.Dialog("UnlockDialog", root);
 			UnlockDialog u = d.gameObject.AddComponent<UnlockDialog>();
 			u.dialogManager = d;
-			u.tweenReseter = Reseter(d.gameObject);
+			u.tweenReseter = Make.Reseter<TweenReseter>(d.gameObject);
 			u.desImg = Make.Sprite("DesImg", d.gameObject);
 			u.magicName = Make.Label("Name", d.gameObject);
 			u.damage = Make.Label("Damage", d.gameObject);
@@ -126,7 +126,7 @@ namespace Host
 			DialogManager d = Make.Dialog("UpgradeDialog", root);
 			UpgradeDialog u = d.gameObject.AddComponent<UpgradeDialog>();
 			u.dialogManager = d;
-			u.tweenReseter = Reseter(d.gameObject);
+			u.tweenReseter = Make.Reseter<TweenReseter>(d.gameObject);
 			u.desImg = Make.Sprite("DesImg", d.gameObject);
 			u.magicName = Make.Label("Name", d.gameObject);
 			u.damage = Make.Label("Damage", d.gameObject);
@@ -145,7 +145,7 @@ namespace Host
 			DialogManager d = Make.Dialog("UnlockAnimDialog", root);
 			UnlockAnimationDialog a = d.gameObject.AddComponent<UnlockAnimationDialog>();
 			a.dialogManager = d;
-			a.tweenReseter = Reseter(d.gameObject);
+			a.tweenReseter = Make.Reseter<TweenReseter>(d.gameObject);
 			a.Lock = Make.Sprite("Lock", d.gameObject, "ui_lock_big").gameObject;
 			// The lock drops in each time the dialog opens; when it lands the unlock animation runs.
 			TweenScale drop = a.Lock.AddComponent<TweenScale>();
@@ -165,7 +165,7 @@ namespace Host
 			d = Make.Dialog("UnlockSlotDialog", root);
 			UnlockMagicSlotDialog s = d.gameObject.AddComponent<UnlockMagicSlotDialog>();
 			s.dialogManager = d;
-			s.tweenReseter = Reseter(d.gameObject);
+			s.tweenReseter = Make.Reseter<TweenReseter>(d.gameObject);
 			s.UnlockAnim = a;
 			s.selectSlot = select;
 			s.soulCost = Make.Label("SoulCost", d.gameObject);
@@ -174,13 +174,6 @@ namespace Host
 			s.okVisualGuide = Guide("OkGuide", d.gameObject);
 			s.selectWaterShowerVisualGuide = Guide("WaterShowerGuide", tutorial);
 			return s;
-		}
-
-		public static TweenReseter Reseter(GameObject go)
-		{
-			TweenReseter r = go.AddComponent<TweenReseter>();
-			r.tweens = new[] { go.AddComponent<DOTweenAnimation>() };
-			return r;
 		}
 
 		public static void BuyButton(string name, GameObject parent, MonoBehaviour target, string method, string text,

@@ -70,6 +70,14 @@ namespace Host
 			return Add<DialogManager>(name, parent, false);
 		}
 
+		// A tween resetter (DoTweenReseter or TweenReseter) over one DOTween animation on the same object.
+		public static T Reseter<T>(GameObject go) where T : DoTweenReseter
+		{
+			T r = go.AddComponent<T>();
+			r.tweens = new[] { go.AddComponent<DG.Tweening.DOTweenAnimation>() };
+			return r;
+		}
+
 		// The toast label every screen has (tag ToastMessenger).
 		public static ToastMessenger Toast(GameObject parent)
 		{

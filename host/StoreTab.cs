@@ -1,6 +1,5 @@
 // The lobby's store tab: spell items with their dialog, soul items, the starter, Aporia and passive packs with
 // their dialogs, and the restore button with its loading window, wired as the Unity scene held them.
-using DG.Tweening;
 using UnityEngine;
 
 namespace Host
@@ -90,10 +89,8 @@ namespace Host
 			count.label.text = "60.00";
 			count.currentTime = count.startValue;
 			count.rollingNumber = count.gameObject.AddComponent<QbRollingNumberFloat>();
-			count.timeTicker = count.gameObject.AddComponent<TimeTicker>();
+			count.timeTicker = InGameEnemies.Ticker(count.gameObject, count.timeChangedUnit, Make.Call(count, "count"));
 			count.timeTicker.tickOnlyGameIdle = false;
-			count.timeTicker.onTick = new[] { Make.Call(count, "count") };
-			typeof(TimeTicker).GetField("tickInterval", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(count.timeTicker, count.timeChangedUnit);
 
 			PassivePackageStoreItem passive = Item<PassivePackageStoreItem>("PassivePack", storeTab, "showInappItemDialog");
 			passive.indexOfIap = 4;
@@ -117,8 +114,7 @@ namespace Host
 		static DialogManager Dialog(string name, GameObject parent, out TweenReseter tweens)
 		{
 			DialogManager dialog = Make.Dialog(name, parent);
-			tweens = dialog.gameObject.AddComponent<TweenReseter>();
-			tweens.tweens = new[] { Make.Add<DOTweenAnimation>("Panel", dialog.gameObject) };
+			tweens = Make.Reseter<TweenReseter>(dialog.gameObject);
 			return dialog;
 		}
 
