@@ -15,7 +15,7 @@ public class VisualGuide : MonoBehaviour
 
 	public void doneGuide ()
 	{
-		if (!gameObject.activeSelf) {
+		if (!gameObject.activeInHierarchy) {
 			return;
 		}
 		gameObject.SetActive (false);

@@ -163,6 +163,7 @@ namespace Tests
 			Assert.Null(Shell.Find("QuitDialog", true));
 			g.Run("wait 2", "key escape", "tap QuitButton");
 			Assert.True(EngineHost.QuitRequested);
+			Assert.Contains("Application.Quit\nAnalytics: stop session", g.Out.ToString().Replace("\r", ""));
 		}
 
 		[Fact]

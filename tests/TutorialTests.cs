@@ -57,6 +57,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void HiddenGuidesStayQuietForAReturningPlayer()
+		{
+			Game g = new Game().Run("wait 1");
+			PrefManager.instance.setIntValue("didVisualGuide", 9);
+			PrefManager.instance.setIntValue("slot2", -1);
+			PrefManager.instance.setIntValue("soul", 5000);
+			g.Run("tap MagicButton", "wait 1", "tap Slot3", "tap SlotUnlockOK", "wait 4", "tap UnlockAnimClose", "wait 1",
+				"tap Water Shower/Unlock", "wait 0.5", "tap UnlockBuy", "wait 1", "tap water_shower", "wait 0.5");
+			Assert.Equal(1, g.Pref("magic2"));
+			Assert.DoesNotContain("Great job", g.Look());
+		}
+
+		[Fact]
 		public void BegunOrSkippedTutorialLeavesTheStageToStartByItself()
 		{
 			Game g = new Game().Run("wait 1");

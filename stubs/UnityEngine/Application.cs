@@ -38,7 +38,13 @@ namespace UnityEngine
             return op;
         }
         public static void OpenURL(string url) { EngineHost.Print("OpenURL " + url); }
-        public static void Quit() { EngineHost.Print("Application.Quit"); EngineHost.QuitRequested = true; }
+        public static void Quit()
+        {
+            if (EngineHost.QuitRequested) return;
+            EngineHost.Print("Application.Quit");
+            EngineHost.QuitRequested = true;
+            EngineHost.SendApplicationQuit();
+        }
     }
 
     public static class SystemInfo
