@@ -15,14 +15,14 @@ public class ADSManager : MonoBehaviour {
 
     public EventDelegate onReward;
 
-    private bool created = false;
+    private static bool created = false;
     public static ADSManager Instance;
 
     private GoogleMobileAds.Api.InterstitialAd interstitial;
 
     public int admobFrequency = 3;
     private int currentAdmobShowCount = 1;
-    private string uniqueUserId = SystemInfo.deviceUniqueIdentifier;
+    private string uniqueUserId;
     private bool isRewardRespawn = false;
     private bool isSeeVideoToTheEnd = false;
 
@@ -38,11 +38,13 @@ public class ADSManager : MonoBehaviour {
         }
         else {
             Destroy(this.gameObject);
+            return;
         }
         Instance = GetComponent<ADSManager>();
     }
     // Use this for initialization
     void Start () {
+        uniqueUserId = SystemInfo.deviceUniqueIdentifier;
         analytics.StartSession();
         Supersonic.Agent.start();
 
@@ -103,7 +105,10 @@ public class ADSManager : MonoBehaviour {
         Debug.Log("ready reward");
     }
     private void RewardedVideoAdClosedEvent() {
-        onReward.Execute();
+        if (isSeeVideoToTheEnd) {
+            isSeeVideoToTheEnd = false;
+            onReward.Execute();
+        }
     }
 
     private void RewardedVideoInitSuccessEvent() {

@@ -149,7 +149,7 @@ public class Dragon : Enemy {
         // -1 means the hit is not tied to a magic instance and bypasses the per-magic damage
         // check.
         if (this.isDamagable(magicInstanceID) || magicInstanceID.Equals(-1)) {
-            if (this.isAttackingCrystal) {
+            if (this.isAttackingCrystal && this.currentHealth - damage > 0) {
                 // Any hit while attacking cancels the charge and restarts gathering after 2s;
                 // repeated hits keep pushing that restart back.
                 this.gatherBreathingCount = 0;
@@ -158,7 +158,7 @@ public class Dragon : Enemy {
                 if (IsInvoking(FUNC_START_GATHERING_BREATH)) {
                     CancelInvoke(FUNC_START_GATHERING_BREATH);
                 }
-                // Restart is scheduled even when this hit kills the dragon.
+                // Restart is scheduled only when this hit leaves the dragon alive.
                 Invoke(FUNC_START_GATHERING_BREATH, 2f);
                 animator.Play(animStateWalk, 0, 0f);
             }

@@ -8,7 +8,7 @@ public class Elemental : Enemy {
 
     public MagicType elementType;
     private bool isDefenceAnimStart = false;
-    public float defenceAnimSec = 0.4f;
+    public float defenceAnimSec = 1.0f;
 
     private string animStateStartDefence = "_defence_start";
     private string animStateEndDefence = "_defence_end";
@@ -50,7 +50,7 @@ public class Elemental : Enemy {
             if (IsInvoking(FUNC_END_PLAY_DEFENCE_ANIM)) {
                 CancelInvoke(FUNC_END_PLAY_DEFENCE_ANIM);
             }
-            // Delay is 0.6s shorter than defenceAnimSec; with the default 0.4 it is negative.
+            // Delay is 0.6s shorter than defenceAnimSec, so the end animation finishes as movement resumes.
             Invoke(FUNC_END_PLAY_DEFENCE_ANIM, this.defenceAnimSec - 0.6f);
 
             //defence

@@ -151,6 +151,8 @@ public class Enemy : MonoBehaviour
 		slowDeBuffRate = 1.0f;
 		fastBuffRate = 1.0f;
 		almostStopRate	= 1.0f;
+		waitNextAttck = cacheWaitNextAttck;
+		attackAnimInterval = 0.0f;
 		currentHealth = health;
 
 		returnNormalColor();
@@ -435,10 +437,11 @@ public class Enemy : MonoBehaviour
 		{
 			slowDeBuffRate = 1.0f;
 			// Restarting the loop is needed because the running coroutine still yields the slowed
-			// WaitForSeconds it holds.
+			// WaitForSeconds it holds; while stunned, the stun's end restarts it instead.
 			waitNextAttck = cacheWaitNextAttck;
+			attackAnimInterval = 0.0f;
 			StopCoroutine(FUNC_ATTACK_CRYSTAL);
-			if(gameObject.activeSelf)
+			if(gameObject.activeSelf && !IsInvoking(FUNC_STATE_TO_ATTACK))
 			{
 				StartCoroutine(FUNC_ATTACK_CRYSTAL);
 			}
@@ -808,7 +811,7 @@ public class Enemy : MonoBehaviour
 	public void statusToDamageUpBuff(float upRate, float afterSecToNormal)
 	{
 		buffSprite.color = damageUpBuffColor;
-		damage = (int)(upRate * damage);
+		damage = (int)(upRate * originDamage);
 		buffAnimator.Play(ANIM_BUFFED,0);
 		buffManager.turnOn(1, afterSecToNormal);
 

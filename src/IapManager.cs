@@ -12,7 +12,7 @@ public class IapManager : MonoBehaviour, IStoreListener {
     public IapItem[] ios;
     public EventDelegate OnPurchaseFail;
 
-    private bool created = false;
+    private static bool created = false;
 
     private bool isCoinCar = false;
     private bool isBuying = false;
@@ -35,6 +35,7 @@ public class IapManager : MonoBehaviour, IStoreListener {
         }
         else {
             Destroy(this.gameObject);
+            return;
         }
         Instance = GetComponent<IapManager>();
     }

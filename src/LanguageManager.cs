@@ -16,9 +16,9 @@ public class LanguageManager : MonoBehaviour
 
 	void Awake ()
 	{
-		// The instance is set only when no GameManager exists, so scenes with a GameManager need
-		// the instance from an earlier scene.
-		if(GameManager.instance == null) {
+		// The instance is set only when no GameManager exists and none was set before, so scenes
+		// with a GameManager need the instance from an earlier scene.
+		if(GameManager.instance == null && instance == null) {
 			instance = GetComponent <LanguageManager>();
 		}
 

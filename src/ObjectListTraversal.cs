@@ -40,10 +40,10 @@ public class ObjectListTraversal : MonoBehaviour
 	}
 
 	void resetIndex(){
-		// When startIndex is past the list end, start at 0 and remember to jump ahead once enemies
+		// When startIndex is at or past the list end, start at 0 and remember to jump ahead once enemies
 		// exist.
 		currentIndex = list.Count > startIndex ? startIndex : 0;
-		isNeedToFixIndex = list.Count < startIndex ? true : false;
+		isNeedToFixIndex = list.Count <= startIndex ? true : false;
 	}
 
 	void resetRandomIndex(){

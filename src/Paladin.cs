@@ -43,9 +43,12 @@ public class Paladin : Enemy {
         // iced nor attacking the crystal.
         if (isIced == false && magicInstanceID.Equals(-1) == false && isAttackingCrystal == false) {
             doDefence();
-            // Recursion with the default ID of -1, so this second call skips the guard branch and
-            // always lands as untracked damage.
-            attacked((int)(damage * 0.3f));
+            // Recursion with the default ID of -1, so this second call skips the guard branch; the
+            // spell's own ID is recorded first, so it lands once until setDamagable clears the list.
+            if (isDamagable(magicInstanceID)) {
+                attackingMagicList.Add(magicInstanceID);
+                attacked((int)(damage * 0.3f));
+            }
 
             return;
         }

@@ -353,6 +353,7 @@ public class Player : MonoBehaviour {
 			ToastMessenger.instance.toast("Cancel..", " ");
 			magics[currentMagic].gameObject.GetComponent<Magic> ().quitMagic ();
 			isSpellStart = false;
+			isLegendMagicFire = false;
 			anim.Play (ANIM_PLAYER_IDLE, 0);
 			SoundManager.instance.playEffect ("cancelMagic",true,false);
 			spellingAnim [currentMagic].SetActive (false);

@@ -29,13 +29,13 @@ public class ProbTable : MonoBehaviour {
 		float added = 0.0f;
 		for( int i = 0 ; i < probTable[index].col.Length ; i++ ){
 			added += probTable[index].col[i].prob;
-			// rndNum is 0 to 99; e.g. probs 30, 70: 0–30 gives the first id, 31–99 the second.
-			if ( rndNum <= added ) {
+			// rndNum is 0 to 99; e.g. probs 30, 70: 0–29 gives the first id, 30–99 the second.
+			if ( rndNum < added ) {
 				//occure specific item id  
 				return probTable[index].col[i].id;
 			}
 		}
-		// Reached only when the probs in the column add to under 99.
+		// Reached only when the probs in the column add to under 100.
 		return -1;
 	}
 

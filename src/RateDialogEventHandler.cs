@@ -17,9 +17,9 @@ public class RateDialogEventHandler : MonoBehaviour
         {
             onBeforeGoToRate.Execute();
         }
-        // Opens androidUrl on every platform; iosUrl is not read here. The dialog then closes
-        // through cancel, which also fires onCancel.
-        Application.OpenURL(androidUrl);
+        // Opens iosUrl on an iPhone, androidUrl elsewhere. The dialog then closes through cancel,
+        // which also fires onCancel.
+        Application.OpenURL(Application.platform == RuntimePlatform.IPhonePlayer ? iosUrl : androidUrl);
         cancel();
     }
 

@@ -251,8 +251,9 @@ public class ResultEventHandler : MonoBehaviour {
     {
         //* give soul to player
         rewarADSButton.SetActive(false);
-        // Saved after the reward animation starts, and the shown total is read back from prefs.
-        Invoke("saveRewardSoul", 1.5f);
+        // Saved at once, so leaving the screen right away keeps the reward; the shown total is read
+        // back from prefs.
+        saveRewardSoul();
         playRewardSoulAnim();
         SoundManager.instance.playBgm();
     }

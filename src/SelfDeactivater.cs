@@ -19,10 +19,11 @@ public class SelfDeactivater : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Each enable schedules one deactivation after the given seconds.
+	/// Each enable schedules one deactivation after the given seconds, when startOnEnable is set.
 	/// </summary>
 	protected virtual void OnEnable(){
-		Invoke( DEACTIVATE, after );
+		if( startOnEnable )
+			Invoke( DEACTIVATE, after );
 	}
 
 	/// <summary>

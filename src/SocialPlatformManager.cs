@@ -13,7 +13,7 @@ public class SocialPlatformManager : MonoBehaviour {
     public string androidLeaderBoardId;
     public string iosLeaderBoardId;
 
-    private bool created = false;
+    private static bool created = false;
 
     
 
@@ -26,6 +26,7 @@ public class SocialPlatformManager : MonoBehaviour {
         }
         else {
             Destroy(this.gameObject);
+            return;
         }
         Instance = GetComponent<SocialPlatformManager>();
     }

@@ -22,8 +22,8 @@ public class ThumbGenerator : MonoBehaviour
         // The int overload of Random.Range leaves out the max, so every sprite index is valid.
         int randOfSprite = Random.Range(0, sprites.Length);
         GameObject spriteGo;
-        thumbPool.TryGetNextObject(pos, Quaternion.identity, out spriteGo);
-        // TryGetNextObject can fail when the pool is empty, and spriteGo is used without a check.
-        spriteGo.GetComponent<SpriteRenderer>().sprite = sprites[randOfSprite];
+        // TryGetNextObject fails when the pool has no free object; then no mark is shown.
+        if (thumbPool.TryGetNextObject(pos, Quaternion.identity, out spriteGo))
+            spriteGo.GetComponent<SpriteRenderer>().sprite = sprites[randOfSprite];
     }
 }

@@ -105,8 +105,9 @@ public class TimeTicker : MonoBehaviour
 
 	public void start()
 	{
-		// Guarded so a second start doesn't launch a second tick coroutine.
-		if( isStop )
+		// Guarded so a second start doesn't launch a second tick coroutine; while inactive no
+		// coroutine can run, so the ticker stays stopped and OnEnable starts it.
+		if( isStop && gameObject.activeInHierarchy )
 		{
 			isStop = false;
 			tickCounter = 0.0f;

@@ -18,6 +18,11 @@ public class WaterShowerMagic : ShapeMagic
 	
 	public override void onHitted(Collider2D enemy)
 	{
+		// Like every ShapeMagic, it hits only while the collider window is on.
+		if (!isColliderOn)
+		{
+			return;
+		}
 		Enemy cachedEnemy = enemy.GetComponent<Enemy>();
 		
 		cachedEnemy.attacked(damagePerTick, GetInstanceID(), 0, MagicType.WATER);

@@ -155,7 +155,7 @@ public class lobbyEventHandler : MonoBehaviour
         else
         {
             //rate
-            Application.OpenURL(androidUrl);
+            Application.OpenURL(Application.platform == RuntimePlatform.IPhonePlayer ? iosUrl : androidUrl);
         }
     }
 

@@ -203,6 +203,7 @@ namespace Tests
 			Formula(p, LevelManager.paladinDamageRate, LevelManager.paladinHealthRate);
 			int hp = p.health;
 			p.attacked(1000, 21);
+			p.attacked(1000, 21);
 			Assert.Equal((hp - 300f) / hp, Bar(p), 4);
 			Assert.Equal("paladin_defence_start", p.animator.lastState);
 			Assert.True(p.move.speed < 0.01f);
@@ -255,6 +256,11 @@ namespace Tests
 			Assert.Equal(kills + 1, Result().getScore("kill"));
 			Assert.Contains("Social: ReportProgress achievement_dragon_slayer 100", g.Out.ToString());
 			Assert.Equal(0, d.gameObject.layer);
+			// A hit that lands on the dead dragon (in the same step) starts no breath.
+			d.attacked(10);
+			g.Run("wait 3");
+			Assert.Equal("dragon_dead", d.animator.lastState);
+			Assert.DoesNotContain("couldn't be started", g.Out.ToString());
 		}
 	}
 }

@@ -135,7 +135,9 @@ namespace Tests
 			Assert.Equal(1, g.Pref("playStageAnim"));
 			Assert.Contains("Social: ReportScore 1 to leaderboard_night", g.Out.ToString());
 
-			g.Run("tap RewardVideo", "wait 1.6", "tap RewardVideo");
+			g.Run("tap RewardVideo");
+			Assert.Equal(133 + 33 * m, g.Pref("soul"));
+			g.Run("wait 1.6", "tap RewardVideo");
 			Assert.Contains("Ad: rewarded video", g.Out.ToString());
 			Assert.Contains("RewardVideo is inactive", g.Out.ToString());
 			Assert.Equal(133 + 33 * m, g.Pref("soul"));
@@ -268,7 +270,7 @@ namespace Tests
 		[Fact]
 		public void HitsPoisonHealingAndKnockback()
 		{
-			Game g = InGame();
+			Game g = InGame("crystalLevel", 100);
 			Crystal c = Crystal();
 			Until(g, () => c.attachingEnemies.Count > 0);
 			Enemy e = c.attachingEnemies[0].GetComponent<Enemy>();
@@ -296,6 +298,33 @@ namespace Tests
 			Assert.Equal(12.5f, e.transform.position.y, 2);
 			Assert.DoesNotContain(e.gameObject, c.attachingEnemies);
 			Assert.Equal(State.NORMAL, e.state);
+
+			// Damage-up buffs do not compound; a slowed, then stunned attacker keeps one attack
+			// loop (hits of 1000 counted), also in its next life from the pool.
+			Until(g, () => c.attachingEnemies.Count > 0);
+			Enemy f = c.attachingEnemies[0].GetComponent<Enemy>();
+			int origin = f.damage;
+			f.statusToDamageUpBuff(2f, 1f);
+			f.statusToDamageUpBuff(2f, 1f);
+			Assert.Equal(2 * origin, f.damage);
+			g.Run("wait 1.1");
+			Assert.Equal(origin, f.damage);
+			f.damage = 1000;
+			f.statusToSlowed(0.5f, 1f);
+			f.attacked(1, 9, 2f);
+			g.Run("wait 2.1");
+			int life = c.currentLife;
+			g.Run("wait 4");
+			Assert.Equal(2, (life - c.currentLife) / 1000);
+			f.statusToSlowed(0.5f, 10f);
+			f.attacked(100000);
+			g.Run("wait 1.1");
+			f.gameObject.SetActive(true);
+			f.changeStateToAttack();
+			f.damage = 1000;
+			life = c.currentLife;
+			g.Run("wait 2.5");
+			Assert.Equal(2, (life - c.currentLife) / 1000);
 		}
 
 		[Fact]

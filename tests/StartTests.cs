@@ -21,6 +21,13 @@ namespace Tests
 			Assert.Equal(1, g.Pref("character0"));
 			Assert.Equal(-1, g.Pref("noSuchPref"));
 
+			// The start scene loaded again keeps one set of managers, all of them live.
+			Application.LoadLevel("start");
+			g.Run("wait 1");
+			Assert.Equal("lobby", Application.loadedLevelName);
+			Assert.Single(EngineHost.AllObjects(), o => o.name == "Managers");
+			Assert.True(ADSManager.Instance != null && SocialPlatformManager.Instance != null && IapManager.Instance != null && LanguageManager.instance != null);
+
 			PrefManager.instance.setIntValue("soul", 70);
 			PrefManager.instance.addIntValue("soul", 5);
 			PrefManager.instance.addIntValue("noSuchPref", 5);
