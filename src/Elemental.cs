@@ -50,7 +50,8 @@ public class Elemental : Enemy {
             if (IsInvoking(FUNC_END_PLAY_DEFENCE_ANIM)) {
                 CancelInvoke(FUNC_END_PLAY_DEFENCE_ANIM);
             }
-            // Delay is 0.6s shorter than defenceAnimSec, so the end animation finishes as movement resumes.
+            // Delay is 0.6s shorter than defenceAnimSec, so the end animation finishes as movement
+            // resumes.
             Invoke(FUNC_END_PLAY_DEFENCE_ANIM, this.defenceAnimSec - 0.6f);
 
             //defence

@@ -40,8 +40,8 @@ public class ObjectListTraversal : MonoBehaviour
 	}
 
 	void resetIndex(){
-		// When startIndex is at or past the list end, start at 0 and remember to jump ahead once enemies
-		// exist.
+		// When startIndex is at or past the list end, start at 0 and remember to jump ahead once
+		// enemies exist.
 		currentIndex = list.Count > startIndex ? startIndex : 0;
 		isNeedToFixIndex = list.Count <= startIndex ? true : false;
 	}
