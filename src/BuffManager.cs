@@ -23,13 +23,13 @@ public class BuffManager : MonoBehaviour
         // Values match HEIST, ATTACK and HEAL; any other keeps the last sprite but still shows.
         switch (buffKind)
         {
-		case 0:
+		case HEIST:
 			buffSprite.sprite = heist;
 			break;
-		case 1:
+		case ATTACK:
 			buffSprite.sprite = attack;
 			break;
-		case 2:
+		case HEAL:
 			buffSprite.sprite = heal;
             break;
         }

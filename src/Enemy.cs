@@ -127,8 +127,7 @@ public class Enemy : MonoBehaviour
 
 	public void initRef()
 	{
-		EnemyGenerator enemyGenerator =  GameObject.FindGameObjectWithTag("EnemyGenerator").GetComponent<EnemyGenerator>();
-		this.enemyMatchUI = enemyGenerator.enemyMatchUI;
+		this.enemyMatchUI = GameObject.FindGameObjectWithTag("EnemyGenerator").GetComponent<EnemyGenerator>().enemyMatchUI;
 		this.enemyOrderList = GameObject.FindGameObjectWithTag("Orderer").GetComponent<Orderer>().enemyOrderList;
 		this.crystal = GameObject.FindGameObjectWithTag("Crystal").GetComponent<Crystal>();
 		this.magicianResult = GameObject.FindGameObjectWithTag("ResultCollector").GetComponent<MagicianResult>();
@@ -520,8 +519,8 @@ public class Enemy : MonoBehaviour
 	{
 		for(int i = 0 ; i < enemyOrderList.Count ; i++)
 		{
-			Orderer.EnemyOrder matchedUI = enemyOrderList[i];
-			if(this.gameObject.transform.GetInstanceID().Equals(matchedUI.enemyID))
+			Orderer.EnemyOrder matchedOrder = enemyOrderList[i];
+			if(this.gameObject.transform.GetInstanceID().Equals(matchedOrder.enemyID))
 			{
 				return i;
 			}
@@ -798,7 +797,7 @@ public class Enemy : MonoBehaviour
 			fastBuffRate = fastRate;
 			buffAnimator.Play(ANIM_BUFFED,0);
 			move.speed =  move.originSpeed * slowDeBuffRate * fastBuffRate * almostStopRate;
-			buffManager.turnOn(0, afterSecToNormal);
+			buffManager.turnOn(BuffManager.HEIST, afterSecToNormal);
 			if(IsInvoking(FUNC_RESTART_MOVE_AFTER_FAST_BUFF))
 			{
 				CancelInvoke(FUNC_RESTART_MOVE_AFTER_FAST_BUFF);
@@ -813,7 +812,7 @@ public class Enemy : MonoBehaviour
 		buffSprite.color = damageUpBuffColor;
 		damage = (int)(upRate * originDamage);
 		buffAnimator.Play(ANIM_BUFFED,0);
-		buffManager.turnOn(1, afterSecToNormal);
+		buffManager.turnOn(BuffManager.ATTACK, afterSecToNormal);
 
 		if(IsInvoking(FUNC_RETURN_NONE_BUFF))
 		{
@@ -850,7 +849,7 @@ public class Enemy : MonoBehaviour
 		}
 		Invoke(FUNC_RETURN_NONE_BUFF, afterSecToNormal);
 
-		buffManager.turnOn(2, afterSecToNormal);
+		buffManager.turnOn(BuffManager.HEAL, afterSecToNormal);
 
 		if(!isHealingCoroutineStart)
 		{

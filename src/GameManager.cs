@@ -74,7 +74,7 @@ public class GameManager : MonoBehaviour
 		Time.timeScale = 0;
 
 		if (!withoutPauseWindow) {
-			WindowManager.instance.show (4);
+			WindowManager.instance.show (WindowManager.PAUSE);
 		}
 	}
 
@@ -116,7 +116,7 @@ public class GameManager : MonoBehaviour
 
 	void showProperWindow ()
 	{
-		WindowManager.instance.show(3);
+		WindowManager.instance.show(WindowManager.RESULT);
 	}
 
 	/// <summary>

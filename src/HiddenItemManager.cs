@@ -16,7 +16,7 @@ public class HiddenItemManager : MonoBehaviour {
 	void Awake () {
 		// The flag is read once here, so outside changes to the pref take effect only on the next
 		// Awake.
-		isHiddenGet = PrefManager.instance.getIntValue ("isHiddenGet").Equals (1) ? true : false;
+		isHiddenGet = PrefManager.instance.getIntValue ("isHiddenGet").Equals (PrefManager.TRUE) ? true : false;
 	}
 
 	public void clickHiddenObject () {
@@ -29,7 +29,7 @@ public class HiddenItemManager : MonoBehaviour {
 				// adds a second in-memory guard.
 				if(callOnce) {
 					if(!isCalled) { 
-						PrefManager.instance.setIntValue ("isHiddenGet", 1);
+						PrefManager.instance.setIntValue ("isHiddenGet", PrefManager.TRUE);
 						isHiddenGet = true;
 
 						onGetHiddenItem();
@@ -37,7 +37,7 @@ public class HiddenItemManager : MonoBehaviour {
 
 					isCalled = true;
 				} else {
-					PrefManager.instance.setIntValue ("isHiddenGet", 1);
+					PrefManager.instance.setIntValue ("isHiddenGet", PrefManager.TRUE);
 					isHiddenGet = true;
 					
 					onGetHiddenItem();

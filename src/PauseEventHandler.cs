@@ -24,7 +24,7 @@ public class PauseEventHandler : MonoBehaviour {
     private void loadAndApplyToggleState()
     {
         // bgm
-        if(PrefManager.instance.getIntValue(bgmPrefName).Equals(1))
+        if(PrefManager.instance.getIntValue(bgmPrefName).Equals(PrefManager.TRUE))
         {
             setSprite(bgm, BGM_ON);
         }
@@ -34,7 +34,7 @@ public class PauseEventHandler : MonoBehaviour {
         }
         
         //effect
-        if (PrefManager.instance.getIntValue(effectPrefName).Equals(1))
+        if (PrefManager.instance.getIntValue(effectPrefName).Equals(PrefManager.TRUE))
         {
             setSprite(effect, SOUND_ON);
         }
@@ -68,34 +68,34 @@ public class PauseEventHandler : MonoBehaviour {
     public void toggleBgm()
     {
         // if off then toggle on and vice versa
-        if (PrefManager.instance.getIntValue(bgmPrefName).Equals(1))
+        if (PrefManager.instance.getIntValue(bgmPrefName).Equals(PrefManager.TRUE))
         {
             SoundManager.instance.muteBgm();
             setSprite(bgm, BGM_OFF);
-            PrefManager.instance.setIntValue(bgmPrefName, 0);
+            PrefManager.instance.setIntValue(bgmPrefName, PrefManager.FALSE);
         }
         else
         {
             SoundManager.instance.unmuteBgm();
             setSprite(bgm, BGM_ON);
-            PrefManager.instance.setIntValue(bgmPrefName, 1);
+            PrefManager.instance.setIntValue(bgmPrefName, PrefManager.TRUE);
         }
     }
 
     public void toggleEffect()
     {
         // if off then toggle on and vice versa
-        if (PrefManager.instance.getIntValue(effectPrefName).Equals(1))
+        if (PrefManager.instance.getIntValue(effectPrefName).Equals(PrefManager.TRUE))
         {
             SoundManager.instance.muteEffect();
             setSprite(effect, SOUND_OFF);
-            PrefManager.instance.setIntValue(effectPrefName, 0);
+            PrefManager.instance.setIntValue(effectPrefName, PrefManager.FALSE);
         }
         else
         {
             SoundManager.instance.unmuteEffect();
             setSprite(effect, SOUND_ON);
-            PrefManager.instance.setIntValue(effectPrefName, 1);
+            PrefManager.instance.setIntValue(effectPrefName, PrefManager.TRUE);
             
         }
     

@@ -30,7 +30,7 @@ public class ScrollViewManager : MonoBehaviour {
         for(int i=0; i<characterSprites.Length; i++)
         {
             // Unlocked characters show normally, locked ones as black silhouettes.
-            if(PrefManager.instance.getIntValue("character" + i).Equals(1))
+            if(PrefManager.instance.getIntValue("character" + i).Equals(PrefManager.TRUE))
             {
                 characterSprites[i].color = Color.white;
             }
@@ -54,7 +54,7 @@ public class ScrollViewManager : MonoBehaviour {
         centeredObj.GetComponentInChildren<TweenPosition>().enabled = true;
 
         // Locked characters hide their name and the select button, but their type is still shown.
-        if(PrefManager.instance.getIntValue("character"+getCenteredObjIndex()).Equals(1))
+        if(PrefManager.instance.getIntValue("character"+getCenteredObjIndex()).Equals(PrefManager.TRUE))
         {
             chracterName.text = CharacterData.instance.infos[getCenteredObjIndex()].characterName;
             selectButton.gameObject.SetActive(true);
