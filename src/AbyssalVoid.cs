@@ -15,7 +15,7 @@ public class AbyssalVoid : OneTargetSwitchingMagic {
 	public override void initMagicSpec() {
 		MagicInfo info = GameDataManager.instance.magicInfos[18];
 		// Spreads typeEffectDamage over tickUnit, e.g. 500 over 10 gives 50 per tick.
-		damagePerTick = (int)(info.typeEffectDamage / LevelManager.tickUnit);
+		damagePerTick = info.typeEffectDamage / LevelManager.tickUnit;
 		coolTime = info.coolTime;
 		currentCharge = coolTime;
 	}

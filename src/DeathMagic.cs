@@ -5,7 +5,7 @@ public class DeathMagic : OneTargetSwitchingMagic {
 	public override void initMagicSpec () {
     MagicInfo info = GameDataManager.instance.magicInfos[5];
     // Integer division drops the remainder, e.g. 95 over 10 gives 9.
-    damagePerTick = (int)info.maxDamage / (int)LevelManager.tickUnit;
+    damagePerTick = info.maxDamage / LevelManager.tickUnit;
 		coolTime = info.coolTime;
 		currentCharge = coolTime;
 	}

@@ -20,7 +20,7 @@ public class DragonSlaveMagic : HoldAndShotMagic {
 	public override void initMagicSpec() {
 		MagicInfo info = GameDataManager.instance.magicInfos[16];
     // Integer division, e.g. minDamage 95 with tickUnit 10 gives 9.
-    damagePerTick = (int)info.minDamage / (int)LevelManager.tickUnit;
+    damagePerTick = info.minDamage / LevelManager.tickUnit;
 		coolTime = info.coolTime;
 		currentCharge = coolTime;
 	}

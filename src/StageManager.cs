@@ -125,7 +125,7 @@ public class StageManager : MonoBehaviour {
 
 	// get list of enemies index to generate in a specific stage
 	public List<int> getBossesIndex(int stage){
-		int index = getBossIndexOfCurrentStage (stage);
+		int index = getBossIndexOfStage (stage);
 		if(index.Equals(NORMAR_ENEMY)){ return null; }
 		return bossIndexes[index];
 	}
@@ -138,14 +138,14 @@ public class StageManager : MonoBehaviour {
 		if(currentStage >= 100){
 			return 99;
 		}
-		return (int)((currentStage - 1));
+		return currentStage - 1;
 	}
 
-	private int getBossIndexOfCurrentStage(int stage){
+	private int getBossIndexOfStage(int stage){
 		if(stage >= 100){
 			return 99;
 		}
-		return (int)((stage - 1));
+		return stage - 1;
 	}
 
 	// get a number of enemy round to handle. It increase continously

@@ -108,8 +108,7 @@ public class UpgradeDialog : MonoBehaviour {
 		setNameColor (magicInfo.magicType);
 		soulCost.text = magicInfo.cost.ToString ();
 
-		int cost = magicInfo.cost;
-		if (isHavingSoulEnough (cost)) {
+		if (isHavingSoulEnough (magicInfo.cost)) {
 			upgradeButton.color = new Color (1f, 1f, 1f);
 			upgradeButtonIcon.color = new Color (1f, 1f, 1f, 1f);
 			upgradeButtonText.color = new Color (1f, 1f, 1f, 1f);
@@ -169,7 +168,7 @@ public class UpgradeDialog : MonoBehaviour {
 			damage.text = COLOR_TEXT + magicInfo.minDamage + PARENTHESES_TILDE + magicInfo.maxDamage;
 			// The lower bound gains the rate once and the upper bound gains four times the rate.
 			// For example, 5~20 with rate 1.5 becomes 6~26.
-			upgradeDamage.text = COLOR_TEXT + (int)(magicInfo.minDamage + magicInfo.increasementRate) + PARENTHESES_TILDE +  ((int)(magicInfo.maxDamage + ((float)4) * magicInfo.increasementRate));
+			upgradeDamage.text = COLOR_TEXT + (int)(magicInfo.minDamage + magicInfo.increasementRate) + PARENTHESES_TILDE +  ((int)(magicInfo.maxDamage + 4f * magicInfo.increasementRate));
 			break;
 		case 4:
 			damage.text = COLOR_TEXT+COLOR_WATER + (magicInfo.typeEffectDamage * magicInfo.typeEffectDuration);
@@ -204,7 +203,7 @@ public class UpgradeDialog : MonoBehaviour {
 			break;
 		case 17:
 			damage.text = COLOR_TEXT + magicInfo.minDamage + PARENTHESES_TILDE + magicInfo.maxDamage;
-			upgradeDamage.text = COLOR_TEXT + ((int)(magicInfo.minDamage + magicInfo.increasementRate)) + PARENTHESES_TILDE + ((int)(magicInfo.maxDamage + ((float)4) * magicInfo.increasementRate));
+			upgradeDamage.text = COLOR_TEXT + ((int)(magicInfo.minDamage + magicInfo.increasementRate)) + PARENTHESES_TILDE + ((int)(magicInfo.maxDamage + 4f * magicInfo.increasementRate));
 			break;
 		case 18:
 			damage.text = COLOR_TEXT + "INFINITE";

@@ -6,8 +6,8 @@ public class WindForceMagic : ShapeMagic
     {
         MagicInfo info = GameDataManager.instance.magicInfos[19];
 
-        // tickUnit is an int here, so the division is integer before the cast.
-        damagePerTick = (int)(info.maxDamage / LevelManager.tickUnit);
+        // tickUnit is an int here, so the division is integer.
+        damagePerTick = info.maxDamage / LevelManager.tickUnit;
         coolTime = info.coolTime;
         currentCharge = coolTime;
     }

@@ -20,7 +20,7 @@ namespace EZObjectPools {
         }
 
         GameObject MakeCopy() {
-            GameObject copy = (GameObject)Instantiate(Template);
+            GameObject copy = Instantiate(Template);
             copy.SetActive(false);
             ObjectList.Add(copy);
             return copy;
