@@ -6,7 +6,7 @@ namespace Host
 {
 	public static class LobbyScene
 	{
-		// Enemy thumbs in pool order (DESIGN §4): boss indices address them directly.
+		// Enemy thumbs in pool order: boss indices address them directly.
 		public static readonly string[] Thumbs = {
 			"primary", "speed", "tanker", "magician", "commander_heist", "healer", "fire_elemental",
 			"thunder_elemental", "water_elemental", "paladin", "dragon", "commander_damage", "commander_both"
@@ -95,8 +95,7 @@ namespace Host
 			// The night banner, shown after a stage when playStageAnim is 1.
 			NightChangeAnim night = Make.Add<NightChangeAnim>("NightChange", root);
 			night.startStage = Make.Obj("StageBanner", night.gameObject, false);
-			SelfDeactivater off = night.startStage.AddComponent<SelfDeactivater>();
-			off.after = 3f;
+			night.startStage.AddComponent<SelfDeactivater>().after = 3f;
 			UISprite bannerBg = Make.Sprite("BannerBg", night.startStage, "ui_black");
 			night.text = Make.Label("BannerText", night.startStage);
 			night.bgTween = Alpha(bannerBg.gameObject, 0f, 1f, true);

@@ -12,7 +12,6 @@ public class AporiaHiddenSoul : HiddenItemManager
     {
         getHiddenDialog.show();
         int soul = PrefManager.instance.getIntValue("soul");
-        int added = soul + rewardSoul;
-        PrefManager.instance.setIntValue( "soul", added);
+        PrefManager.instance.setIntValue( "soul", soul + rewardSoul);
     }
 }

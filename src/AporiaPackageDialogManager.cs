@@ -43,8 +43,7 @@ public class AporiaPackageDialogManager : PackageDialogManager {
 
 	public void doRewardPackage(){
 		int soul = PrefManager.instance.getIntValue("soul");
-		int added = soul + rewardSoul;
-		PrefManager.instance.setIntValue( "soul", added );
+		PrefManager.instance.setIntValue( "soul", soul + rewardSoul );
 		
 		// Pref names are matched to indexes by the arrays above, not by number order.
 		PrefManager.instance.setIntValue( magicLegendPrefName[legendIndex], 1 );
@@ -82,23 +81,23 @@ public class AporiaPackageDialogManager : PackageDialogManager {
 	}
 
 	bool isLegendThreeUnlocked(){
-		int cnt = 0;
+		int unlockedLegendCount = 0;
 		PrefManager pref = PrefManager.instance;
-		if( pref.getIntValue("magic17") > 0 ) cnt ++;
-		if( pref.getIntValue("magic18") > 0 ) cnt ++;
-		if( pref.getIntValue("magic19") > 0 ) cnt ++;
-		return cnt.Equals( 3 );
+		if( pref.getIntValue("magic17") > 0 ) unlockedLegendCount ++;
+		if( pref.getIntValue("magic18") > 0 ) unlockedLegendCount ++;
+		if( pref.getIntValue("magic19") > 0 ) unlockedLegendCount ++;
+		return unlockedLegendCount.Equals( 3 );
 	}
 
 	bool isAllMagicUnlocked(){
-		int cnt = 0;
+		int unlockedMagicCount = 0;
 		PrefManager pref = PrefManager.instance;
 
 		// Checks magic1 to magic22 inclusive; any nonzero value counts as owned.
 		for( int i = 1; i <= 22; i ++ )
 		{
-			cnt += pref.getIntValue( "magic"+i ).Equals(0) ? 0 : 1;
+			unlockedMagicCount += pref.getIntValue( "magic"+i ).Equals(0) ? 0 : 1;
 		}
-		return cnt.Equals(22);
+		return unlockedMagicCount.Equals(22);
 	}
 }

@@ -50,8 +50,7 @@ public class EnemyGenerator : MonoBehaviour {
 
         enemyOrderList = GameObject.FindGameObjectWithTag("Orderer").GetComponent<Orderer>().enemyOrderList;
 
-        var poolManager = GameObject.FindGameObjectWithTag("PoolManager").GetComponent<PoolManager>();
-        enemyPools = poolManager.enemyPools;
+        enemyPools = GameObject.FindGameObjectWithTag("PoolManager").GetComponent<PoolManager>().enemyPools;
 
     }
 

@@ -11,8 +11,7 @@ public class EternalBladeMagic : ShapeMagic {
 
 	public override void initMagicSpec() {
 		// Needs an object tagged EnemyGenerator in the scene when this runs.
-		EnemyGenerator generator = GameObject.FindGameObjectWithTag("EnemyGenerator").GetComponent<EnemyGenerator>();
-		enemyMatchUI = generator.enemyMatchUI;
+		enemyMatchUI = GameObject.FindGameObjectWithTag("EnemyGenerator").GetComponent<EnemyGenerator>().enemyMatchUI;
 		MagicInfo info = GameDataManager.instance.magicInfos[21];
 		damagePerTick = info.maxDamage / LevelManager.tickUnit;
 		coolTime = info.coolTime;

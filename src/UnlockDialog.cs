@@ -112,9 +112,8 @@ public class UnlockDialog : MonoBehaviour {
 		setNameColor (magicInfo.magicType);
 		soulCost.text = magicInfo.unlockCost.ToString ();
 
-		int cost = magicInfo.unlockCost;
 		// The greying is only visual. buyMagic checks the soul again before unlocking.
-		if (isHavingSoulEnough (cost)) {
+		if (isHavingSoulEnough (magicInfo.unlockCost)) {
 			unlockButton.color = new Color (1f, 1f, 1f);
 			unlockButtonIcon.color = new Color (1f, 1f, 1f, 1f);
 			unlockButtonText.color = new Color (1f, 1f, 1f, 1f);
