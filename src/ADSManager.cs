@@ -26,7 +26,7 @@ public class ADSManager : MonoBehaviour {
     private bool isRewardRespawn = false;
     private bool isSeeVideoToTheEnd = false;
 
-    private static ADSManager SQLiteInstance {
+    private static ADSManager CurrentInstance {
         get {
             return Instance;
         }

@@ -121,11 +121,11 @@ public class Elemental : Enemy {
             } else {
                 // Cooldown is divided by the combined rate: cooldown 2 with rate 0.5 gives a 4s
                 // attack interval.
-                float tempInterval = this.coolTime * (1 / (this.slowDeBuffRate * this.fastBuffRate * this.almostStopRate));
+                float slowedAttackInterval = this.coolTime * (1 / (this.slowDeBuffRate * this.fastBuffRate * this.almostStopRate));
                 // A new WaitForSeconds is only allocated when the interval actually changes.
-                if (!this.attackAnimInterval.Equals(tempInterval)) {
+                if (!this.attackAnimInterval.Equals(slowedAttackInterval)) {
                     this.waitNextAttck = new WaitForSeconds(this.coolTime * (1 / (this.slowDeBuffRate * this.fastBuffRate * this.almostStopRate)));
-                    this.attackAnimInterval = tempInterval;
+                    this.attackAnimInterval = slowedAttackInterval;
                 }
             }
 

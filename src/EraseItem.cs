@@ -26,9 +26,9 @@ public class EraseItem : ItemClickListener {
 			
 			// erase data of the item
 			int magicIndex = PrefManager.instance.getIntValue(prefName);
-			string s = GameDataManager.instance.magicInfos[magicIndex].spriteName;
+			string spriteName = GameDataManager.instance.magicInfos[magicIndex].spriteName;
 			
-			int i = selectItem.indexOf(s);
+			int i = selectItem.indexOf(spriteName);
 			
 			if(!i.Equals(-1)){
 				selectItem.magicSelected[i].SetActive(false);

@@ -40,13 +40,13 @@ public class FourWaySwipeController : MonoBehaviour
 		if(UnityEngine.Input.touchCount > 0)
 		{
 			// get the touch
-			Touch[] tCount = Input.touches;
+			Touch[] touches = Input.touches;
 			
 			// loop every finger
-			for (int i = 0; i < tCount.Length; i++)
+			for (int i = 0; i < touches.Length; i++)
 			{
 				// handle the touch input
-				handleTouchInput(tCount[i].position, tCount[i].phase);
+				handleTouchInput(touches[i].position, touches[i].phase);
 			}
 		}
 		// when there are no touches, use the mouse instead

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class HomeEventHandler : MonoBehaviour {
 
-	const string STR_DAY = "NIGHT ";
+	const string STR_NIGHT = "NIGHT ";
 	const string STR_APORIA = "APORIA ";
 
 	const string STR_ACTICATED = "ui_left_point_activate";
@@ -60,7 +60,7 @@ public class HomeEventHandler : MonoBehaviour {
     
 		// Stages from 100 are shown as a second track: stage 100 reads APORIA 1.
 		if(StageManager.instance.CurrentStage < 100) {
-			stageText.text = STR_DAY + StageManager.instance.CurrentStage.ToString();
+			stageText.text = STR_NIGHT + StageManager.instance.CurrentStage.ToString();
 			setStageColorByStage ();
 		} else {
 			stageText.text = STR_APORIA + (StageManager.instance.CurrentStage - 99).ToString();

@@ -119,8 +119,8 @@ public class PassiveManager : MonoBehaviour {
 		}
 
 		upgradeEffect.draw ();
-		string passiveName = nameLabel.text + " "+ UPGRADE_POSTFIX;
-		ToastMessenger.instance.toastWithOutLocalize (passiveName, "upgrade");
+		string upgradeMessage = nameLabel.text + " "+ UPGRADE_POSTFIX;
+		ToastMessenger.instance.toastWithOutLocalize (upgradeMessage, "upgrade");
 		int previousLev = getLevelOfCurrentPassive ();
 		int upgradeLevel = previousLev + 1;
 		saveLevel (upgradeLevel);

@@ -15,11 +15,11 @@ public class TanMath
 	}
 
 	public static Vector2 whichOneIsNearer( Vector2 a, Vector2 b, Vector2 pivot ){
-		float x = Vector2.Distance( a , pivot); 
+		float distanceA = Vector2.Distance( a , pivot); 
 		//distanceTo instanceMethod is slower then static method but Vector2.Distance() is also utilized widely .. so disregard the demerit
-		float y = Vector2.Distance( b , pivot);
+		float distanceB = Vector2.Distance( b , pivot);
 		// On a tie b is returned.
-		if( x < y ) return a;
+		if( distanceA < distanceB ) return a;
 		return b;
 	}
 

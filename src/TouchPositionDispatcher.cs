@@ -9,7 +9,7 @@ public class TouchPositionDispatcher : MonoBehaviour {
 		if(UnityEngine.Input.touchCount > 0)
 		{
 			// get the touch
-			Touch [] tCount = Input.touches;
+			Touch [] touches = Input.touches;
 		}
 		
 		// no mobile touches available, it could be on editor or a different device

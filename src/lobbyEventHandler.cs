@@ -208,9 +208,9 @@ public class lobbyEventHandler : MonoBehaviour
             }
         }
 
-        int pre = PrefManager.instance.getIntValue("soul");
-        pre += totalSoul;
-        PrefManager.instance.setIntValue("soul", pre);
+        int soul = PrefManager.instance.getIntValue("soul");
+        soul += totalSoul;
+        PrefManager.instance.setIntValue("soul", soul);
         GameDataManager.instance.syncData();
     }
 
@@ -243,9 +243,9 @@ public class lobbyEventHandler : MonoBehaviour
                 }
             }
 		}
-        int pre = PrefManager.instance.getIntValue("soul");
-        pre += totalSoul;
-        PrefManager.instance.setIntValue("soul", pre);
+        int soul = PrefManager.instance.getIntValue("soul");
+        soul += totalSoul;
+        PrefManager.instance.setIntValue("soul", soul);
         GameDataManager.instance.syncData();
     
     }

@@ -39,11 +39,11 @@ namespace Percent {
 				StartCoroutine (getHeadTitleTexture (json.GetString (PercentHttp.RES_PARAM_HEAD_TITLE_IMG_URL)));
 			} else {
 
-				Texture2D tmp = imgManager.loadTextureFromCache ("percentMainTitleImgFileName");
-				if (null == tmp) {
+				Texture2D cachedTexture = imgManager.loadTextureFromCache ("percentMainTitleImgFileName");
+				if (null == cachedTexture) {
 					StartCoroutine (getHeadTitleTexture (json.GetString (PercentHttp.RES_PARAM_HEAD_TITLE_IMG_URL)));
 				} else {
-					viewManager.title.texture = tmp;
+					viewManager.title.texture = cachedTexture;
 
 					isLoad [0] = true;
 					ifDoneJobAboutAllTextureThenCallBack ();
@@ -78,11 +78,11 @@ namespace Percent {
 				StartCoroutine (getMainTexture (marketDatas [MarketingDataLoader.DATA_MAIN].gameId, marketDatas [MarketingDataLoader.DATA_MAIN].imageUrl));
 			} else {
 
-				Texture2D tmp = imgManager.loadTextureFromCache ("percentGameImgFileName" + marketDatas [MarketingDataLoader.DATA_MAIN].gameId);
-				if (null == tmp) {
+				Texture2D cachedTexture = imgManager.loadTextureFromCache ("percentGameImgFileName" + marketDatas [MarketingDataLoader.DATA_MAIN].gameId);
+				if (null == cachedTexture) {
 					StartCoroutine (getMainTexture (marketDatas [MarketingDataLoader.DATA_MAIN].gameId, marketDatas [MarketingDataLoader.DATA_MAIN].imageUrl));
 				} else {
-					viewManager.main.texture = tmp;
+					viewManager.main.texture = cachedTexture;
 
 					isLoad [1] = true;
 					ifDoneJobAboutAllTextureThenCallBack ();
@@ -117,11 +117,11 @@ namespace Percent {
 				StartCoroutine (getSubTitleTexture (json.GetString (PercentHttp.RES_PARAM_SUB_TITLE_IMG_URL)));
 			} else {
 
-				Texture2D tmp = imgManager.loadTextureFromCache ("percentSubTitleImgFileName");
-				if (null == tmp) {
+				Texture2D cachedTexture = imgManager.loadTextureFromCache ("percentSubTitleImgFileName");
+				if (null == cachedTexture) {
 					StartCoroutine (getSubTitleTexture (json.GetString (PercentHttp.RES_PARAM_SUB_TITLE_IMG_URL)));
 				} else {
-					viewManager.subTitle.texture = tmp;
+					viewManager.subTitle.texture = cachedTexture;
 
 					isLoad [2] = true;
 					ifDoneJobAboutAllTextureThenCallBack ();
@@ -158,11 +158,11 @@ namespace Percent {
 					StartCoroutine (getSubTexture (marketDatas [i].gameId, marketDatas [i].iconUrl, i - 1));
 				} else {
 
-					Texture2D tmp = imgManager.loadTextureFromCache ("percentGameIconImgFileName" + marketDatas [i].gameId);
-					if (null == tmp) {
+					Texture2D cachedTexture = imgManager.loadTextureFromCache ("percentGameIconImgFileName" + marketDatas [i].gameId);
+					if (null == cachedTexture) {
 						StartCoroutine (getSubTexture (marketDatas [i].gameId, marketDatas [i].iconUrl, i - 1));
 					} else {
-						viewManager.sub [i - 1].texture = tmp;
+						viewManager.sub [i - 1].texture = cachedTexture;
 
 						isLoad [i + 2] = true;
 						ifDoneJobAboutAllTextureThenCallBack ();
