@@ -1,4 +1,4 @@
-// The InGame scene's boss pools 4-12 (DESIGN §4): commanders, healer, elementals, paladin and dragon,
+// The InGame scene's boss pools 4-12: commanders, healer, elementals, paladin and dragon,
 // EnemyType BOSS, with the fields their classes read and the timers that make commanders and healers cast.
 using EZObjectPools;
 using UnityEngine;

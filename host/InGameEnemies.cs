@@ -1,4 +1,4 @@
-// The InGame scene's enemy side: pools and prefabs (DESIGN §4), the generator and its timers, the
+// The InGame scene's enemy side: pools and prefabs, the generator and its timers, the
 // draw order, thumbs, dead-particle souls and the line where magicians stop.
 using System.Reflection;
 using EZObjectPools;

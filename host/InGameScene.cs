@@ -1,4 +1,4 @@
-// The `InGame` scene (DESIGN §4): layers and cameras, the game manager and its stage banner, the HUD,
+// The `InGame` scene: layers and cameras, the game manager and its stage banner, the HUD,
 // the crystal, the player with slots and spells, the primary-attack field, the sword master, the
 // enemies (InGameEnemies) and the windows (InGameWindows). World: 1 unit = 60 px, x -6..6,
 // y -10.7..10.7; enemies come in above the top edge and walk down to the crystal's trigger (top y -3).

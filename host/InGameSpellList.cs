@@ -35,8 +35,7 @@ namespace Host
 			spear.move.to = new Vector3(0f, 40f, 0f);
 			list[7] = spear.gameObject;
 
-			IceBlastMagic blast = Area<IceBlastMagic>(parent, 8, 0f, -1f, 4f, 4f, 0.6f, 1.5f, 2f, 1f);
-			list[8] = blast.gameObject;
+			list[8] = Area<IceBlastMagic>(parent, 8, 0f, -1f, 4f, 4f, 0.6f, 1.5f, 2f, 1f).gameObject;
 
 			DarkSphereMagic sphere = Arrow<DarkSphereMagic>(parent, 9, 3f, 3.6f);
 			sphere.tailRender = new GameObject[0];

@@ -1,7 +1,7 @@
-// The InGame scene's spell objects, Player.allMagicList by spell index (DESIGN §4), as the scene held
+// The InGame scene's spell objects, Player.allMagicList by spell index, as the scene held
 // them: each spell (inactive until its slot is pressed, tag Magic, charged full) with the fields its
 // class reads: shape sprites, targeting tweens, an effect child and a trigger sized and placed as its
-// area. The spells one by one are in InGameSpells2.cs; the helpers they share are here.
+// area. The spells one by one are in InGameSpellList.cs; the helpers they share are here.
 using System.Reflection;
 using DG.Tweening;
 using UnityEngine;

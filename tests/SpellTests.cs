@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-	// J5: the spells cast from the slots of the InGame scene, one test per family, then their rules.
+	// The spells cast from the slots of the InGame scene, one test per family, then their rules.
 	public class SpellTests
 	{
 		// InGame at night 50 (enemies with thousands of health) with the given spells owned and
