@@ -24,9 +24,9 @@ public class NightChangeAnim : MonoBehaviour
 
         // The start banner plays only once per flag set, because the flag is cleared straight
         // away.
-        if (PrefManager.instance.getIntValue("playStageAnim").Equals(1))
+        if (PrefManager.instance.getIntValue("playStageAnim").Equals(PrefManager.TRUE))
         {
-            PrefManager.instance.setIntValue("playStageAnim", 0);
+            PrefManager.instance.setIntValue("playStageAnim", PrefManager.FALSE);
 
             // Stage 100 and above show as APORIA 1 and up.
             if (StageManager.instance.CurrentStage < 100)

@@ -158,7 +158,7 @@ public class ResultEventHandler : MonoBehaviour {
             // Both counters move so the next play starts on the newly unlocked stage.
             StageManager.instance.ChallengeStage++;
             StageManager.instance.CurrentStage++;
-            PrefManager.instance.setIntValue("playStageAnim", 1);
+            PrefManager.instance.setIntValue("playStageAnim", PrefManager.TRUE);
         }
 
     }

@@ -45,7 +45,7 @@ public class lobbyEventHandler : MonoBehaviour
         // shown before.
         if (StaticData.playTime.Equals(4))
         {
-            if (PrefManager.instance.getIntValue("didRate").Equals(0))
+            if (PrefManager.instance.getIntValue("didRate").Equals(PrefManager.FALSE))
             {
                 Invoke("showRateDialog", 1f);
             }
@@ -77,7 +77,7 @@ public class lobbyEventHandler : MonoBehaviour
     {
         rateDialog.show();
         // Marked as rated as soon as the dialog shows, whatever the player picks.
-        PrefManager.instance.setIntValue("didRate", 1);
+        PrefManager.instance.setIntValue("didRate", PrefManager.TRUE);
     }
 
     private void randomSetRateOrFacebookSprite()
